@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no members and adds no behaviour.
+/// </summary>
+public class AudioDebug : MonoBehaviour
+{
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+using AC;
+
+public class Letter_GUI : MonoBehaviour
+{
+    public Text letterText;
+
+    private void UpdateLetter()
+    {
+        // Global integer 17 picks the letter index; it must lie within LetterManager.letterText
+        // and letterTextID.
+        int girlIndex = GlobalVariables.GetIntegerValue(17);
+        string letterTransalte = LetterManager.instance.letterText[girlIndex];
+        letterText.text = TranslationManager.instance.TranslateToAll(letterTransalte, LetterManager.instance.letterTextID[girlIndex]);
+
+    }
+
+    /// <summary>
+    /// Empties the letter so old text does not show before the next letter is filled in.
+    /// </summary>
+    public void ClearLetterText()
+    {
+        letterText.text = string.Empty;
+    }
+}
