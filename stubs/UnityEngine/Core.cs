@@ -388,6 +388,7 @@ namespace UnityEngine
         /// <summary>Clears every object, pending destroy and the clock.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects.Where(g => g.InScene && g.transform.parent == null).ToList()) DestroyNow(go);
             foreach (GameObject go in objects) go.destroyed = true;
             objects.Clear();
             pendingDestroys.Clear();
@@ -531,7 +532,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) && !f.IsNotSerialized && !f.IsInitOnly)
+                    if ((f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 
@@ -550,7 +551,7 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            if (value != null && !(value is string) && value.GetType().IsClass && value.GetType().IsSerializable && !(value is Delegate))
+            if (value != null && !(value is string) && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(value.GetType(), true);
                 CopyFields(value, copy, map);
