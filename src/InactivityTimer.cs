@@ -42,6 +42,20 @@ public class InactivityTimer : MonoBehaviour
         {
             Time.timeScale = 1f;
         }
+
+        // Any input sets the timer back; once it runs out the demo restarts.
+        if (Input.anyKey)
+        {
+            inputTimer = timeToWait;
+        }
+        else
+        {
+            inputTimer -= Time.deltaTime;
+            if (inputTimer <= 0f)
+            {
+                RestartDemo();
+            }
+        }
     }
 
     void RestartDemo(bool checkScene = true)

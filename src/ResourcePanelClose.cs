@@ -49,8 +49,7 @@ public class ResourcePanelClose : MonoBehaviour
 		if (PlayerMenus.GetMenuWithName ("Resource Panel").IsOn ()) {
 			(PlayerMenus.GetElementWithName ("Resource Panel", "Options") as MenuToggle).isOn = true;
 		} else {
-			// This calls TurnOff, like TurnOffOptions, so the else branch never opens Preferences.
-			PlayerMenus.GetMenuWithName ("Preferences").TurnOff (true);
+			PlayerMenus.GetMenuWithName ("Preferences").TurnOn (true);
 		}
 	}
 }
