@@ -177,11 +177,11 @@ public class QueueManager : MonoBehaviour
                 }
                 else
                 {
-                    petitionerInst = instance.queueCharacter[i];
-                    petitionerInst.GetComponent<AC.Char>().Teleport(queuePos[i], false);
                     // Looks the instance up by name, so it relies on a scene object of exactly
                     // that name existing.
-                    instance.queueCharacterInstance[i] = GameObject.Find(petitionerInst.name);
+                    petitionerInst = GameObject.Find(instance.queueCharacter[i].name);
+                    petitionerInst.GetComponent<AC.Char>().Teleport(queuePos[i], false);
+                    instance.queueCharacterInstance[i] = petitionerInst;
                 }
                 queueCount += 1;
 
