@@ -21,8 +21,8 @@ public class GUITranslate : MonoBehaviour, AC.ITranslatable
         }
         else
         {
-            // Translates the label's current text each frame and writes it back.
-            GUILabel.text = TranslationManager.instance.TranslateToAll(GUILabel.text, labelID);
+            // Translates the source text each frame, so a language without the line shows the source text.
+            GUILabel.text = TranslationManager.instance.TranslateToAll(originalText, labelID);
            
         }
     }
