@@ -3,6 +3,7 @@
 // the names and tags the code looks them up by.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -35,6 +36,8 @@ public static class ThroneRoom
         Manager<QuestLogManager>();
         Manager<TasksManager>();
         Manager<TranslationManager>();
+        // The map lines the scene saves with the LocationManager.
+        LocationManager.instance.InitMapText();
         Manager<SteamAchievements>();
         // Kept with the framework's persistent engine object, so saving works in every scene.
         Object.DontDestroyOnLoad(Manager<SaveCustomData>());
@@ -78,9 +81,23 @@ public static class ThroneRoom
         StandIn.Frame();
     }
 
+    /// <summary>
+    /// A manager as a loaded scene gives it: its saved fields are read before Awake, and saved
+    /// strings are never null.
+    /// </summary>
     static T Manager<T>() where T : Component
     {
-        return new GameObject(typeof(T).Name).AddComponent<T>();
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T manager = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields().Where(f => f.FieldType == typeof(string[])))
+        {
+            string[] values = (string[])field.GetValue(manager);
+            for (int i = 0; i < values.Length; i++)
+                values[i] = values[i] ?? "";
+        }
+        go.SetActive(true);
+        return manager;
     }
 
     static GameObject Child(GameObject parent, string name)

@@ -15,8 +15,6 @@ public class AgentLordJobsTests
     {
         ThroneRoom.Build();
         ObjectReferences.instance.ClearAllManagers();
-        // The map lines the scene's LocationManager holds.
-        LocationManager.instance.InitMapText();
         (agents, lords) = (AgentManager.instance, LordManager.instance);
         stan = Host.Index(agents.agentName, "Stan");
         alena = Host.Index(agents.agentName, "Alena");

@@ -21,7 +21,6 @@ public class ResourceJobsTests
     {
         ThroneRoom.Build();
         ObjectReferences.instance.ClearAllManagers();
-        LocationManager.instance.InitMapText(); // the scene's serialized map lines
         weekly = WeeklyIncomeManager.instance;
         panel = BuildPanel();
     }

@@ -23,8 +23,6 @@ public class SaveSceneOptionsJobsTests : IDisposable
     {
         ThroneRoom.Build();
         ObjectReferences.instance.ClearAllManagers();
-        // A scene's serialized string arrays hold "" where these built managers hold null.
-        LordManager.instance.lordDescription = LordManager.instance.lordDescription.Select(d => d ?? "").ToArray();
         foreach (string section in new[] { "MainQuests", "SideQuests", "CompletedQuests", "FamilyQuests" })
             Child(new GameObject(section), "Toggle").AddComponent<Toggle>();
         new GameObject("QuestLog").AddComponent<QuestLogSections>();
