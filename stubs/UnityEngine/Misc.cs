@@ -22,10 +22,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random rng = new System.Random();
-
-        // Host: makes the sequence repeatable.
-        public static void InitState(int seed) => rng = new System.Random(seed);
+        private static readonly System.Random rng = new System.Random();
 
         // The upper bound is excluded.
         public static int Range(int minInclusive, int maxExclusive) =>

@@ -96,6 +96,18 @@ namespace UnityEngine.UI
     using UnityEngine.Events;
     using UnityEngine.EventSystems;
 
+    static class Changes
+    {
+        // Stores a different value and tells the listeners; setting the same value does nothing.
+        public static void Set<T>(ref T field, T value, UnityEvent<T> changed)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return;
+            field = value;
+            changed.Invoke(value);
+        }
+    }
+
     public class Graphic : MonoBehaviour
     {
         public Color color = new Color(1f, 1f, 1f);
@@ -150,17 +162,10 @@ namespace UnityEngine.UI
 
         [SerializeField] private bool on = true;
 
-        // Setting a different value tells the listeners.
         public bool isOn
         {
             get => on;
-            set
-            {
-                if (on == value)
-                    return;
-                on = value;
-                onValueChanged.Invoke(value);
-            }
+            set => Changes.Set(ref on, value, onValueChanged);
         }
 
         public void OnPointerClick(PointerEventData eventData)
@@ -181,17 +186,10 @@ namespace UnityEngine.UI
 
         [SerializeField] private float current;
 
-        // A change tells the listeners.
         public float value
         {
             get => current;
-            set
-            {
-                if (current == value)
-                    return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
+            set => Changes.Set(ref current, value, onValueChanged);
         }
     }
 
@@ -220,17 +218,10 @@ namespace UnityEngine.UI
 
         [SerializeField] private int current;
 
-        // A change tells the listeners.
         public int value
         {
             get => current;
-            set
-            {
-                if (current == value)
-                    return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
+            set => Changes.Set(ref current, value, onValueChanged);
         }
 
         public void ClearOptions()
