@@ -20,6 +20,13 @@ public static class Host
         return Run(null, actions);
     }
 
+    public static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
     public static GameObject Prefab(string name)
     {
         return ObjectReferences.instance.allCharacters[name];

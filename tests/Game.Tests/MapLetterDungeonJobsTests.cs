@@ -39,13 +39,6 @@ public class MapLetterDungeonJobsTests
         return new GameObject(name).AddComponent<T>();
     }
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.SetParent(parent.transform);
-        return child;
-    }
-
     static Button Button(UnityEngine.Events.UnityAction handler)
     {
         Button button = Ui<Button>("Button");
@@ -63,9 +56,9 @@ public class MapLetterDungeonJobsTests
         Toggle toggle = Ui<Toggle>(name);
         toggle.gameObject.AddComponent<Image>();
         toggle.gameObject.AddComponent<CharacterDialogues>().characterDialogue = new[] { ThroneRoom.Dialogue(name + " explored") };
-        Child(toggle.gameObject, "Icon");
-        Child(toggle.gameObject, "Marker");
-        Child(toggle.gameObject, "Label").AddComponent<Text>().text = name + " Village";
+        Host.Child(toggle.gameObject, "Icon");
+        Host.Child(toggle.gameObject, "Marker");
+        Host.Child(toggle.gameObject, "Label").AddComponent<Text>().text = name + " Village";
         toggle.onValueChanged.AddListener(_ => map.ShowLocationPanel(toggle));
         map.allLocations[slot] = toggle.gameObject;
         return toggle;
@@ -216,7 +209,7 @@ public class MapLetterDungeonJobsTests
         GameObject log = new GameObject("QuestLog");
         foreach (string name in new[] { "MainQuests", "SideQuests", "CompletedQuests", "FamilyQuests" })
         {
-            Toggle header = Child(Child(log, name), "Header").AddComponent<Toggle>();
+            Toggle header = Host.Child(Host.Child(log, name), "Header").AddComponent<Toggle>();
             header.onValueChanged.AddListener(_ => header.GetComponent<CloseQuestLogSection>().CloseSection());
             header.gameObject.AddComponent<CloseQuestLogSection>();
         }
@@ -224,7 +217,7 @@ public class MapLetterDungeonJobsTests
         Ui<Text>("QuestDescription");
         GameObject entry = StandIn.Prefab("QuestEntry");
         entry.AddComponent<QuestEntry_GUI>();
-        Child(entry, "Label").AddComponent<Text>();
+        Host.Child(entry, "Label").AddComponent<Text>();
         QuestLogManager.instance.questPrefab = entry;
         QuestLogManager.instance.newQuestColor = new Color(1f, 0f, 0f);
         QuestLogManager.instance.oldQuestColor = new Color(0f, 0f, 0f);
@@ -380,12 +373,12 @@ public class MapLetterDungeonJobsTests
         TasksPanel panel = Ui<TasksPanel>("TasksManagerPanelCode");
         panel.taskParent = new GameObject("Tasks");
         panel.taskParent.AddComponent<Animator>();
-        Child(panel.taskParent, "Header");
+        Host.Child(panel.taskParent, "Header");
         GameObject row = panel.taskPrefab = StandIn.Prefab("Task");
-        Child(row, "Delete").AddComponent<Button>();
-        GameObject field = Child(row, "InputField");
+        Host.Child(row, "Delete").AddComponent<Button>();
+        GameObject field = Host.Child(row, "InputField");
         field.AddComponent<InputField>();
-        row.AddComponent<TasksPanel>().inputField = Child(field, "Text");
+        row.AddComponent<TasksPanel>().inputField = Host.Child(field, "Text");
         row.GetComponent<TasksPanel>().inputField.AddComponent<Text>();
 
         Click(Button(() => panel.AddTask()));

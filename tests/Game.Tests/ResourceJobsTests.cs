@@ -25,14 +25,7 @@ public class ResourceJobsTests
         panel = BuildPanel();
     }
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.SetParent(parent.transform, false);
-        return child;
-    }
-
-    static T Ui<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
+    static T Ui<T>(GameObject parent, string name) where T : Component => Host.Child(parent, name).AddComponent<T>();
 
     /// <summary>The weekly income screen with the objects its public fields point at.</summary>
     static WeeklyIncomePanel BuildPanel()
@@ -42,7 +35,7 @@ public class ResourceJobsTests
         p.transferPrefab = StandIn.Prefab("Transfer");
         foreach (string n in new[] { "Title", "Gold", "Supplies", "Army", "Content" })
             Ui<Text>(p.transferPrefab, n);
-        p.transferParentPanel = Child(root, "Transfers");
+        p.transferParentPanel = Host.Child(root, "Transfers");
         p.goldTotalLabel = Ui<Text>(root, "GoldTotal");
         p.suppliesTotalLabel = Ui<Text>(root, "SuppliesTotal");
         p.armyTotalLabel = Ui<Text>(root, "ArmyTotal");
@@ -58,10 +51,10 @@ public class ResourceJobsTests
         gui.agentIcon = Ui<Image>(p.agentPaymentPrefab, "Icon");
         gui.goldIcon = new Sprite { name = "gold" };
         gui.generalIcon = new Sprite { name = "general" };
-        p.agentsSection = Child(root, "Agents");
-        p.agentPaymentParent = Child(p.agentsSection, "Payments").transform;
+        p.agentsSection = Host.Child(root, "Agents");
+        p.agentPaymentParent = Host.Child(p.agentsSection, "Payments").transform;
 
-        p.armyUpkeepSection = Child(root, "Army");
+        p.armyUpkeepSection = Host.Child(root, "Army");
         p.armyToggle = Ui<Toggle>(p.armyUpkeepSection, "ArmyToggle");
         p.armyToggle.isOn = false;
         p.armyToggle.onValueChanged.AddListener(_ => p.UpdateArmyUpkeep());
@@ -70,19 +63,19 @@ public class ResourceJobsTests
         p.armyMax = Ui<Image>(p.armyUpkeepSection, "Max");
         p.armyCurrent = Ui<Image>(p.armyUpkeepSection, "Current");
 
-        p.resourcesSavingSection = Child(root, "Saving");
+        p.resourcesSavingSection = Host.Child(root, "Saving");
         p.supplyCostLabel = Ui<Text>(p.resourcesSavingSection, "Saved");
         p.supplyBarMax = Ui<Image>(p.resourcesSavingSection, "Max");
         p.supplyBarCurrent = Ui<Image>(p.resourcesSavingSection, "Current");
 
         for (int i = 0; i < handlers.Length; i++)
         {
-            GameObject go = Child(root, "Upgrade " + i);
+            GameObject go = Host.Child(root, "Upgrade " + i);
             go.SetActive(false);
             var d = go.AddComponent<UpgradeDetails>();
             d.panelRef = p;
             d.upgradeToggle = go.AddComponent<Toggle>();
-            d.costIcon = Child(go, "Icon");
+            d.costIcon = Host.Child(go, "Icon");
             d.costIcon.AddComponent<Image>();
             d.valueText = Ui<Text>(go, "Value");
             d.goldCost = -20;

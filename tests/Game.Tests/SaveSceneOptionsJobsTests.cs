@@ -24,7 +24,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         ThroneRoom.Build();
         ObjectReferences.instance.ClearAllManagers();
         foreach (string section in new[] { "MainQuests", "SideQuests", "CompletedQuests", "FamilyQuests" })
-            Child(new GameObject(section), "Toggle").AddComponent<Toggle>();
+            Host.Child(new GameObject(section), "Toggle").AddComponent<Toggle>();
         new GameObject("QuestLog").AddComponent<QuestLogSections>();
         GameObject entry = StandIn.Prefab("QuestEntry");
         entry.AddComponent<Text>();
@@ -32,23 +32,16 @@ public class SaveSceneOptionsJobsTests : IDisposable
         QuestLogManager.instance.questPrefab = entry;
         tasks = new GameObject("TasksManagerPanelCode").AddComponent<TasksPanel>();
         tasks.taskParent = new GameObject("Tasks");
-        Child(tasks.taskParent, "Header");
+        Host.Child(tasks.taskParent, "Header");
         tasks.taskPrefab = StandIn.Prefab("Task");
-        Child(tasks.taskPrefab, "Delete");
-        Child(tasks.taskPrefab, "Input").AddComponent<InputField>();
+        Host.Child(tasks.taskPrefab, "Delete");
+        Host.Child(tasks.taskPrefab, "Input").AddComponent<InputField>();
     }
 
     public void Dispose()
     {
         if (Directory.Exists(SaveSystem.SaveFolder))
             Directory.Delete(SaveSystem.SaveFolder, true);
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject child = new GameObject(name);
-        child.transform.SetParent(parent.transform, false);
-        return child;
     }
 
     /// <summary>Every public array and number the managers keep, by "Manager.field".</summary>
@@ -204,9 +197,9 @@ public class SaveSceneOptionsJobsTests : IDisposable
         GameObject panel = new GameObject("Options");
         panel.SetActive(false);
         GameOptions options = panel.AddComponent<GameOptions>();
-        options.resolutionDropdown = Child(panel, "Resolution").AddComponent<Dropdown>();
-        options.fullscreenToggle = Child(panel, "Fullscreen").AddComponent<Toggle>();
-        options.vSyncToggle = Child(panel, "VSync").AddComponent<Toggle>();
+        options.resolutionDropdown = Host.Child(panel, "Resolution").AddComponent<Dropdown>();
+        options.fullscreenToggle = Host.Child(panel, "Fullscreen").AddComponent<Toggle>();
+        options.vSyncToggle = Host.Child(panel, "VSync").AddComponent<Toggle>();
         options.fullscreenToggle.isOn = false;
         options.resolutionDropdown.onValueChanged.AddListener(options.SetResolution);
         options.fullscreenToggle.onValueChanged.AddListener(options.SetFullscreen);
