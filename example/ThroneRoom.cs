@@ -51,7 +51,7 @@ public static class ThroneRoom
         foreach (var (name, tag) in names)
             references.characterValues.Add(Character(name, tag, id++));
         references.characterValues.Add(Character("Queen", "Main", id++));
-        references.characterValues[0].AddComponent<Animator>();
+        references.characterValues.Find(c => c.name == "Pigeon").AddComponent<Animator>();
         foreach (GameObject character in references.characterValues)
             references.actionListValues.AddRange(character.GetComponent<CharacterDialogues>().characterDialogue);
 
