@@ -114,8 +114,6 @@ namespace UnityEngine
             foreach (Component c in components.ToArray()) StandIn.Call(c, methodName, value);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public static GameObject Find(string name) { return StandIn.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
         public static GameObject FindGameObjectWithTag(string tag) { return StandIn.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
     }
@@ -195,7 +193,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
     }
 
     public class Transform : Component, IEnumerable
@@ -223,7 +220,6 @@ namespace UnityEngine
         }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * p; }
         public Vector3 InverseTransformPoint(Vector3 p) { return Quaternion.Inverse(rotation) * (p - position); }
@@ -251,7 +247,6 @@ namespace UnityEngine
             Siblings.Insert(Math.Max(0, Math.Min(index, Siblings.Count)), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
     }
 
     public class RectTransform : Transform
@@ -280,7 +275,6 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
@@ -366,7 +360,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The host's side of the engine: frames, prefabs, pointer-free plumbing of the lifecycle.</summary>
+    /// <summary>The host's side of the engine: frames, prefabs, a fresh world, and the lifecycle calls.</summary>
     public static class StandIn
     {
         internal static List<GameObject> objects = new List<GameObject>();
@@ -393,7 +387,7 @@ namespace UnityEngine
             objects.Clear();
             pendingDestroys.Clear();
             exceptions.Clear();
-            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
             SceneManagement.SceneManager.active = "";
         }
 
@@ -402,7 +396,6 @@ namespace UnityEngine
         {
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             List<MonoBehaviour> live = Behaviours();
             foreach (MonoBehaviour mb in live)
                 if (!mb.started && mb.isActiveAndEnabled && !mb.destroyed) { mb.started = true; Call(mb, "Start", null); }
