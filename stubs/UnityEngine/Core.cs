@@ -96,14 +96,14 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            if (!activeInHierarchy) return default;
+            if (!includeInactive && !activeInHierarchy) return default;
             T own = GetComponent<T>();
             if (own != null) return own;
             foreach (Transform child in transform)
             {
-                T found = child.gameObject.GetComponentInChildren<T>();
+                T found = child.gameObject.GetComponentInChildren<T>(includeInactive);
                 if (found != null) return found;
             }
             return default;
@@ -125,7 +125,7 @@ namespace UnityEngine
         public Transform transform { get { return owner.transform; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
