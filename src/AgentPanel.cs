@@ -56,7 +56,8 @@ public class AgentPanel : MonoBehaviour
                 }
                 else
                 {
-                    // An empty slot leaves the away marker and total untouched.
+                    // An empty slot hides the away marker and leaves the total untouched.
+                    isAwayGO.SetActive(false);
                     characterName.text = "Agent Slot Available";
                     agentDescription.text = "";
                     agentCost.text = "";

@@ -189,8 +189,7 @@ public class MapButtons : MonoBehaviour
     }
 
     /// <summary>
-    /// Same invite flow as InviteButton, but the result goes only to global string 84 and there is
-    /// no dead check.
+    /// Same invite flow as InviteButton, but the result goes only to global string 84.
     /// </summary>
     public void InviteLord()
     {
@@ -205,6 +204,11 @@ public class MapButtons : MonoBehaviour
                 {
                     Debug.Log("Lord is currently away.");
                     GlobalVariables.SetStringValue(84, TranslationManager.instance.TranslateToAll(LocationManager.instance.mapText[6], LocationManager.instance.maptTextID[6]));
+                }
+                else if (LordManager.instance.isDead[i])
+                {
+                    Debug.Log("Lord is unavailable.");
+                    GlobalVariables.SetStringValue(84, TranslationManager.instance.TranslateToAll(LocationManager.instance.mapText[17], LocationManager.instance.maptTextID[17]));
                 }
                 else if (!LordManager.instance.isInvited[i])
                 {
@@ -302,6 +306,7 @@ public class MapButtons : MonoBehaviour
                                 AgentManager.instance.backIn[j] = LocationManager.instance.timeToExplore[i];
                                 AgentManager.instance.holdDialogue[j] = mapReferences.GetComponent<MapReferences>().currentActionList;
                                 Debug.Log("AGENTS SENT!");
+                                GlobalVariables.SetIntegerValue(13, AgentManager.instance.backIn[j]);
 
                                 GlobalVariables.SetStringValue(84, agentToExploreText + " " + TranslationManager.instance.TranslateToAll(LocationManager.instance.mapText[13], LocationManager.instance.maptTextID[13]));
                                 FindObjectOfType<NotificationPanel>().ShowAgentSendNotification(agentToExplore);

@@ -152,34 +152,23 @@ public class QuestLogManager : MonoBehaviour {
 			{	
 				QuestManager.instance.questDescription[i] = QuestManager.instance.questDescription[i] + "\n\n" + description;
 
-				// Each call translates the result of the previous step rather than the original
-				// text.
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 1);
-				QuestManager.instance.descriptionTranslation1[i] = QuestManager.instance.descriptionTranslation1[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation1[i] = QuestManager.instance.descriptionTranslation1[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 1);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 2);
-				QuestManager.instance.descriptionTranslation2[i] = QuestManager.instance.descriptionTranslation2[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation2[i] = QuestManager.instance.descriptionTranslation2[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 2);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 3);
-				QuestManager.instance.descriptionTranslation3[i] = QuestManager.instance.descriptionTranslation3[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation3[i] = QuestManager.instance.descriptionTranslation3[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 3);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 4);
-				QuestManager.instance.descriptionTranslation4[i] = QuestManager.instance.descriptionTranslation4[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation4[i] = QuestManager.instance.descriptionTranslation4[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 4);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 5);
-				QuestManager.instance.descriptionTranslation5[i] = QuestManager.instance.descriptionTranslation5[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation5[i] = QuestManager.instance.descriptionTranslation5[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 5);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 6);
-				QuestManager.instance.descriptionTranslation6[i] = QuestManager.instance.descriptionTranslation6[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation6[i] = QuestManager.instance.descriptionTranslation6[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 6);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 7);
-				QuestManager.instance.descriptionTranslation7[i] = QuestManager.instance.descriptionTranslation7[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation7[i] = QuestManager.instance.descriptionTranslation7[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 7);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 8);
-				QuestManager.instance.descriptionTranslation8[i] = QuestManager.instance.descriptionTranslation8[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation8[i] = QuestManager.instance.descriptionTranslation8[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 8);
 				
-				description = KickStarter.runtimeLanguages.GetTranslation(description, lineID, 9);
-				QuestManager.instance.descriptionTranslation9[i] = QuestManager.instance.descriptionTranslation9[i] + "\n\n" + description;
+				QuestManager.instance.descriptionTranslation9[i] = QuestManager.instance.descriptionTranslation9[i] + "\n\n" + KickStarter.runtimeLanguages.GetTranslation(description, lineID, 9);
 				
 				QuestManager.instance.isRead[i] = false;
 
@@ -187,11 +176,9 @@ public class QuestLogManager : MonoBehaviour {
 
 					if(tempQuestRef[o] != null)
 					{
-						// Matches against the shown text, which is the translated title, so a
-						// lookup by the untranslated name only finds it when the two are the same.
-						if(tempQuestRef[o].GetComponentInChildren<Text>().text == questName)
+						if(tempQuestRef[o].GetComponentInChildren<QuestEntry_GUI>(true).originalText == questName)
 						{
-							tempQuestRef[o].GetComponentInChildren<Text>().color = instance.newQuestColor;
+							tempQuestRef[o].GetComponentInChildren<Text>(true).color = instance.newQuestColor;
 							break;
 						}
 					}
@@ -216,9 +203,9 @@ public class QuestLogManager : MonoBehaviour {
 					
 					if(tempQuestRef[o] != null)
 					{
-						if(tempQuestRef[o].GetComponentInChildren<Text>().text == questName)
+						if(tempQuestRef[o].GetComponentInChildren<QuestEntry_GUI>(true).originalText == questName)
 						{
-							tempQuestRef[o].GetComponentInChildren<Text>().color = instance.newQuestColor;
+							tempQuestRef[o].GetComponentInChildren<Text>(true).color = instance.newQuestColor;
 							break;
 						}
 					}
@@ -237,7 +224,7 @@ public class QuestLogManager : MonoBehaviour {
 			{
 				// Matches on the untranslated title kept in QuestEntry_GUI, so this works in any
 				// language; only the first match is destroyed.
-				if(tempQuestRef[i].GetComponentInChildren<QuestEntry_GUI>().originalText == questName)
+				if(tempQuestRef[i].GetComponentInChildren<QuestEntry_GUI>(true).originalText == questName)
 				{
 					Destroy(tempQuestRef[i]);				
 					// Clearing the slot lets AddEntry reuse it; questRef keeps the name so

@@ -117,8 +117,8 @@ public class QuestManager : MonoBehaviour, ITranslatable
     }
 
     /// <summary>
-    /// Resets quest progress to its starting state. Only descriptions, both dialogue tracks and
-    /// completion are cleared. isRead, titles, types and IDs keep their current values.
+    /// Resets quest progress to its starting state. Only descriptions, both dialogue tracks,
+    /// completion and read marks are cleared. Titles, types and IDs keep their current values.
     /// </summary>
     public void ClearQuestManager()
     {
@@ -131,6 +131,7 @@ public class QuestManager : MonoBehaviour, ITranslatable
             dialogueTrack[i] = 0;
             agentDialogueTrack[i] = 0;
             isCompleted[i] = false;
+            isRead[i] = false;
         }
 
         // This refills descriptions, titles and types, and recomputes questCount, before the

@@ -143,8 +143,7 @@ public class QueueManager : MonoBehaviour
                 queueCharacterInstChar.MoveToPoint(queuePos[i], false, false);
 
                 dontInstantiate[i] = dontInstantiate[i + 1];
-                // Reads two slots ahead, so i + 2 must stay below MAX_QUEUE_SLOTS.
-                dontInstantiate[i + 1] = dontInstantiate[i + 2];
+                dontInstantiate[i + 1] = false;
 
                 queueSlot[i] = true;
                 queueSlot[i + 1] = false;

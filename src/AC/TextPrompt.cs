@@ -23,9 +23,7 @@ namespace AC
 		{
 			if(GlobalVariables.GetIntegerValue(48) == 0)
 			{
-				text = TranslationManager.instance.TranslateToAll(text, textID);
-
-				GlobalVariables.SetStringValue(20, text);
+				GlobalVariables.SetStringValue(20, TranslationManager.instance.TranslateToAll(text, textID));
 
 				PlayerMenus.GetMenuWithName("Text Prompt").TurnOn();
 

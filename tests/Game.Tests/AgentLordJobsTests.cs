@@ -173,7 +173,7 @@ public class AgentLordJobsTests
         Assert.True(panel.isAwayGO.activeSelf);
 
         Pointer.Click(radoSlot.gameObject);
-        Assert.Equal(("Agent Slot Available", ""), (panel.characterName.text, panel.agentCost.text));
+        Assert.Equal(("Agent Slot Available", "", false), (panel.characterName.text, panel.agentCost.text, panel.isAwayGO.activeSelf));
 
         StandIn.Frame();
         Assert.Same(stanSlot.characterSprite, stanSlot.characterGO.GetComponent<Image>().sprite);

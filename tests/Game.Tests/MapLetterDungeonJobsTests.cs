@@ -95,7 +95,7 @@ public class MapLetterDungeonJobsTests
         LocationManager.instance.UpdateLocationGraphic();
         Assert.Equal(new[] { explored, unexplored, explored }, map.allLocations.Take(3).Select(l => l.GetComponent<Image>().sprite));
         StandIn.Frame(1.1f);
-        Assert.Equal("General Sent (0W)", Note());
+        Assert.Equal("General Sent (1W)", Note());
     }
 
     [Fact] // J24
@@ -106,8 +106,13 @@ public class MapLetterDungeonJobsTests
         Assert.Equal((false, true), (map.exploreBtn.activeSelf, map.inviteBtn.activeSelf));
 
         Button invite = Button(map.InviteLord);
+        int castimir = Host.Index(LordManager.instance.lordName, "Castimir");
+        LordManager.instance.isDead[castimir] = true;
         Click(invite);
-        Assert.True(LordManager.instance.isInvited[Host.Index(LordManager.instance.lordName, "Castimir")]);
+        Assert.Equal(("Lord is unavailable.", false, 1), (GlobalVariables.GetStringValue(84), LordManager.instance.isInvited[castimir], AgentManager.instance.pigeonsAvailable));
+        LordManager.instance.isDead[castimir] = false;
+        Click(invite);
+        Assert.True(LordManager.instance.isInvited[castimir]);
         Assert.Equal("Castimir was invited!", GlobalVariables.GetStringValue(84));
         Assert.Equal(0, AgentManager.instance.pigeonsAvailable);
         Click(invite);
@@ -266,6 +271,29 @@ public class MapLetterDungeonJobsTests
         Assert.Equal((true, false), (QuestManager.instance.isCompleted[quest], QuestManager.instance.isRead[quest]));
         StandIn.Frame(1.1f);
         Assert.Equal(("Entry Completed", 1), (Note(), GameObject.Find("Notifications").transform.childCount));
+    }
+
+    [Fact]
+    public void TranslatedCollapsedEntryIsUpdatedFromTheSourceTextAndCompleted()
+    {
+        Transform section = QuestLog();
+        int quest = Host.Index(QuestManager.instance.questTitle, "Angry Peasants");
+        QuestManager.instance.questTitleID[quest] = 600;
+        KickStarter.runtimeLanguages.AddTranslation(600, 4, "Zorn");
+        KickStarter.runtimeLanguages.AddTranslation(601, 3, "Sie gingen.");
+        Options.SetLanguage(4);
+        Host.Run(new UpdateArchives { questName = "Angry Peasants", addEntry = true, dontShowNotification = true });
+        GameObject entry = section.GetChild(1).gameObject;
+        entry.GetComponent<QuestEntry_GUI>().SelectEntry();
+        Click(section.GetChild(0).GetComponent<Toggle>());
+
+        Host.Run(new UpdateArchives { questName = "Angry Peasants", updateEntry = true, addDescription = "They went home.", addDescriptionID = 601 });
+        Assert.Equal(("Zorn", 1f), (entry.GetComponentInChildren<Text>(true).text, entry.GetComponentInChildren<Text>(true).color.r));
+        Assert.EndsWith("\n\nSie gingen.", QuestManager.instance.descriptionTranslation3[quest]);
+        Assert.EndsWith("\n\nThey went home.", QuestManager.instance.descriptionTranslation4[quest]);
+        Host.Run(new UpdateArchives { questName = "Angry Peasants", completeEntry = true });
+        StandIn.Frame();
+        Assert.Equal((1, 2), (section.childCount, QuestLogSections.completeQuestParent.childCount));
     }
 
     [Fact] // J28

@@ -116,6 +116,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         AgentManager.instance.isHired[4] = true;
         LordManager.instance.isAllied[11] = true;
         QuestManager.instance.isCompleted[2] = true;
+        QuestManager.instance.isRead[2] = true;
         LocationManager.instance.dialogTracker[1] = 3;
         PendingQuestsManager.instance.characterSlot[0] = Host.Prefab("Monsters");
         QueueManager.instance.queueSlot[0] = true;

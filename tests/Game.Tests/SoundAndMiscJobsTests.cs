@@ -369,4 +369,42 @@ public class SoundAndMiscJobsTests
         Assert.Equal(FloorType.WET, player.GetFloor());
         Assert.Empty(StandIn.exceptions);
     }
+
+    [Fact] // J45
+    public void FrameworkSoundCallsReachTheAudioEngine()
+    {
+        SoundSystem.PlayAddItem();
+        SoundSystem.PlayUseItem();
+        SoundSystem.PlayMenuStartSound("Pause");
+        SoundSystem.PlayMenuStartSound("Battle GUI");
+        SoundSystem.ScreenShake();
+        SoundSystem.SetCameraFade(0.5f);
+        SoundSystem.SetACVariable(new GVar { label = "Day", type = VariableType.Integer, val = 3 });
+        SoundSystem.SetACVariable(new GVar { label = "Name", type = VariableType.String, textVal = "Eryk" });
+        Assert.Equal(new[] { "event:/Sound/UI/Item_Collected", "event:/Sound/UI/Item_Used", "event:/Sound/UI/Battle_Commence", "event:/Sound/Game/Shake" }, RuntimeManager.OneShots);
+        Assert.Equal((0.5f, 3f, false), (Global("parameter:/Global/Camera_Fade"), Global("parameter:/AC/Day"), RuntimeManager.StudioSystem.parameters.ContainsKey("parameter:/AC/Name")));
+
+        CharAudioConfig voice = Asset<CharAudioConfig>(c => { c.speechConfig = Asset<SpeechAudioConfig>(s => s.FMODPath = "event:/Speech/Queen"); c.morph = 0.25f; });
+        new SpeechSound(voice, (SpeechFlavourConfig)null, "Long live the king!", "Queen");
+        new SpeechSound(voice, Asset<SpeechFlavourConfig>(f => f.flavourID = 2), "...", "Queen");
+        voice.useSeed = true;
+        new SpeechSound(voice, Asset<SpeechFlavourConfig>(f => f.flavourID = 2), "Hm?", "Queen");
+        EventData[] lines = RuntimeManager.Created.Select(i => i.data).ToArray();
+        Assert.Equal(2, lines.Length);
+        Assert.True(lines.All(l => l.started && l.released));
+        Assert.Equal(new[] { 0f, 19 / 90f, 0.25f }, new[] { "Flavour", "Length", "Morph" }.Select(n => lines[0].parameters[n]));
+        Assert.Equal((2f, AudioUtil.StringToFraction("Queen"), false), (lines[1].parameters["Flavour"], lines[1].parameters["Seed"], lines[1].parameters.ContainsKey("Morph")));
+
+        Transform feet = new GameObject("Queen").transform;
+        MoveSound steps = new MoveSound(Asset<MoveAudioConfig>(c => c.FMODPath = "event:/Sound/Move/Queen"), feet);
+        steps.Run();
+        steps.SetSpeed(0.25f);
+        steps.SetFloor(FloorType.TOWER);
+        Assert.Equal(FloorType.TOWER, steps.GetFloor());
+        steps.Dispose();
+        EventData loop = Event("event:/Sound/Move/Queen");
+        Assert.Equal(new[] { 2f, 0.5f, 3f }, new[] { "State", "Speed", "Floor" }.Select(n => loop.parameters[n]));
+        Assert.True(loop.started && loop.stopped && !loop.released);
+        Assert.Contains(RuntimeManager.Attached, a => a.instance.data == loop && a.target == feet);
+    }
 }

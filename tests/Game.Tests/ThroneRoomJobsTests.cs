@@ -142,6 +142,19 @@ public class ThroneRoomJobsTests
         Assert.Equal(2, queue.queueUpdater);
     }
 
+    [Fact]
+    public void UpdateQueueMovesAFullQueueUpWhenItsHeadIsDismissed()
+    {
+        GameObject[] queued = ObjectReferences.instance.characterValues.Take(QueueManager.MAX_QUEUE_SLOTS)
+            .Select(c => Queue(c.name)).ToArray();
+
+        Host.Run(queued[0], new UpdateQueue { parameterID = 0 });
+
+        Assert.Equal(queued.Skip(1).Append(null), queue.queueCharacterInstance);
+        Assert.Equal(Enumerable.Repeat(true, 19).Append(false), queue.queueSlot);
+        Assert.Equal(19, queue.queueUpdater);
+    }
+
     [Fact] // J5
     public void AddToQueueSendsQuestAndInvitedLordAwayToComeBack()
     {
@@ -184,7 +197,8 @@ public class ThroneRoomJobsTests
         Options.SetLanguage(1);
         KickStarter.runtimeLanguages.AddTranslation(31, 1, "Nommez votre fils");
 
-        Host.Run(new TextPrompt { text = "Name your son", textID = 31 }, new AdvisorTip { tipNumber = 6 });
+        TextPrompt prompt = new TextPrompt { text = "Name your son", textID = 31 };
+        Host.Run(prompt, new AdvisorTip { tipNumber = 6 });
         StandIn.Frame(1f);
 
         Assert.Equal("Nommez votre fils", GlobalVariables.GetStringValue(20));
@@ -197,6 +211,10 @@ public class ThroneRoomJobsTests
         Assert.Equal(0, GlobalVariables.GetIntegerValue(48));
         Assert.Equal(6, GlobalVariables.GetIntegerValue(22));
         Assert.Empty(StandIn.exceptions);
+
+        Options.SetLanguage(0);
+        Host.Run(prompt);
+        Assert.Equal("Name your son", GlobalVariables.GetStringValue(20));
     }
 
     [Fact] // J16
