@@ -52,8 +52,6 @@ public static class ThroneRoom
             references.characterValues.Add(Character(name, tag, id++));
         references.characterValues.Add(Character("Queen", "Main", id++));
         references.characterValues.Find(c => c.name == "Pigeon").AddComponent<Animator>();
-        foreach (GameObject character in references.characterValues)
-            references.actionListValues.AddRange(character.GetComponent<CharacterDialogues>().characterDialogue);
 
         SceneManager.LoadScene("ThroneRoom");
         GameObject notifications = new GameObject("NotificationPanelCode");
@@ -120,13 +118,17 @@ public static class ThroneRoom
         return character;
     }
 
-    /// <summary>Four dialogues per character, each handing the character to its first parameter.</summary>
+    /// <summary>
+    /// Four dialogues per character, an agent and a levy dialogue, each handing the character to its
+    /// first parameter; all registered by name, as the scene's list of every action list has them.
+    /// </summary>
     static void Dialogues(GameObject character)
     {
         CharacterDialogues dialogues = character.AddComponent<CharacterDialogues>();
         dialogues.characterDialogue = Enumerable.Range(0, 4).Select(i => Dialogue(character.name + " " + i)).ToArray();
         dialogues.agentDialogue = new[] { Dialogue(character.name + " agent") };
         dialogues.levyDialogue = Dialogue(character.name + " levy");
+        ObjectReferences.instance.actionListValues.AddRange(dialogues.characterDialogue.Concat(dialogues.agentDialogue).Append(dialogues.levyDialogue));
     }
 
     public static ActionListAsset Dialogue(string name, params Action[] actions)

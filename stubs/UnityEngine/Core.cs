@@ -14,7 +14,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        public string name { get; set; }
+        public virtual string name { get; set; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
         public static implicit operator bool(Object exists) { return !IsNull(exists); }
@@ -121,7 +121,9 @@ namespace UnityEngine
     public class Component : Object
     {
         GameObject owner;
-        public GameObject gameObject { get { return owner; } internal set { owner = value; name = value.name; } }
+        public GameObject gameObject { get { return owner; } internal set { owner = value; } }
+        /// <summary>A component's name is its object's name.</summary>
+        public override string name { get { return owner.name; } set { owner.name = value; } }
         public Transform transform { get { return owner.transform; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): maths, colour, log, input, application, screen,
-// camera, animator, sprites and attributes, written for this project from the game's call sites.
+// camera, box colliders and ray casts, animator, sprites and attributes, written for this project
+// from the game's call sites.
 using System;
 using System.Collections.Generic;
 
@@ -147,13 +148,54 @@ namespace UnityEngine
         public Vector3 point { get; set; }
     }
 
+    // The plainest collider: a box of the given size around its centre, placed and turned with its
+    // object.
+    public class BoxCollider : Behaviour
+    {
+        public Vector3 center;
+        public Vector3 size = new Vector3(1f, 1f, 1f);
+
+        // How far along the ray it enters the box (slab method, in the box's own space); null when
+        // the ray misses the box or starts inside it, as the engine does not report those.
+        internal float? Enter(Ray ray)
+        {
+            Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
+            Vector3 d = Quaternion.Inverse(transform.rotation) * ray.direction;
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            var axes = new[] { (o.x, d.x, size.x / 2), (o.y, d.y, size.y / 2), (o.z, d.z, size.z / 2) };
+            foreach (var (origin, dir, half) in axes)
+            {
+                if (Math.Abs(dir) < 1e-6f)
+                {
+                    if (Math.Abs(origin) > half)
+                        return null;
+                    continue;
+                }
+                float t1 = (-half - origin) / dir, t2 = (half - origin) / dir;
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            return near >= 0f && near <= far ? near : (float?)null;
+        }
+    }
+
     public static class Physics
     {
-        // No physics world here, so nothing is ever hit.
+        // The nearest enabled box collider on an active object of the scene that the ray enters.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
-            return false;
+            float nearest = float.PositiveInfinity;
+            foreach (BoxCollider box in Object.FindObjectsOfType<BoxCollider>())
+            {
+                float? t = box.enabled ? box.Enter(ray) : null;
+                if (t < nearest)
+                {
+                    nearest = t.Value;
+                    hitInfo.point = ray.origin + ray.direction * nearest;
+                }
+            }
+            return nearest < float.PositiveInfinity;
         }
     }
 

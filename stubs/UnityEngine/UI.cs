@@ -2,6 +2,7 @@
 // UnityEngine.EventSystems), written for this project from the game's call sites.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -9,8 +10,46 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // A listener as the editor wires it: a public method of an object, given a fixed object, the
+    // event's argument, or nothing, as the method takes. Its target and object are plain fields, so
+    // Instantiate points them at the copy's counterparts as it does any other reference.
     [Serializable]
-    public class UnityEvent
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+        public Object argument;
+
+        public void Invoke(object eventArgument)
+        {
+            MethodInfo method = target.GetType().GetMethod(methodName);
+            object given = (object)argument ?? eventArgument;
+            object[] args = method.GetParameters().Length == 0 ? null : new[] { given };
+            method.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [SerializeField] private List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        // Host: wires a listener as the editor does, e.g. on a prefab; it is called before those
+        // added with AddListener.
+        public void AddPersistentListener(Object target, string methodName, Object argument = null)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
+        }
+
+        protected void InvokePersistent(object eventArgument)
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+                call.Invoke(eventArgument);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
@@ -20,13 +59,14 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(null);
             foreach (UnityAction call in listeners.ToArray())
                 call();
         }
     }
 
     [Serializable]
-    public class UnityEvent<T0>
+    public class UnityEvent<T0> : UnityEventBase
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
@@ -36,6 +76,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (UnityAction<T0> call in listeners.ToArray())
                 call(arg0);
         }

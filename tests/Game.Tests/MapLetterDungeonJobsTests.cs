@@ -221,7 +221,7 @@ public class MapLetterDungeonJobsTests
         log.AddComponent<QuestLogSections>();
         Ui<Text>("QuestDescription");
         GameObject entry = StandIn.Prefab("QuestEntry");
-        entry.AddComponent<QuestEntry_GUI>();
+        entry.AddComponent<Button>().onClick.AddPersistentListener(entry.AddComponent<QuestEntry_GUI>(), nameof(QuestEntry_GUI.SelectEntry));
         Host.Child(entry, "Label").AddComponent<Text>();
         QuestLogManager.instance.questPrefab = entry;
         QuestLogManager.instance.newQuestColor = new Color(1f, 0f, 0f);
@@ -238,7 +238,7 @@ public class MapLetterDungeonJobsTests
         GameObject entry = section.GetChild(1).gameObject;
         Assert.Equal(("Angry Peasants", 1f), (entry.GetComponentInChildren<Text>().text, entry.GetComponentInChildren<Text>().color.r));
 
-        Click(Button(entry.GetComponent<QuestEntry_GUI>().SelectEntry));
+        Click(entry.GetComponent<Button>());
         int quest = Host.Index(QuestManager.instance.questTitle, "Angry Peasants");
         Assert.Equal(QuestManager.instance.questDescription[quest], GameObject.Find("QuestDescription").GetComponent<Text>().text);
         Assert.True(QuestManager.instance.isRead[quest]);
@@ -408,6 +408,7 @@ public class MapLetterDungeonJobsTests
         field.AddComponent<InputField>();
         row.AddComponent<TasksPanel>().inputField = Host.Child(field, "Text");
         row.GetComponent<TasksPanel>().inputField.AddComponent<Text>();
+        row.GetComponentInChildren<Button>().onClick.AddPersistentListener(row.GetComponent<TasksPanel>(), nameof(TasksPanel.DeleteTask), row);
 
         Click(Button(() => panel.AddTask()));
         panel.AddTask("Find the spy");
@@ -422,7 +423,6 @@ public class MapLetterDungeonJobsTests
         Assert.Equal("Pay the army", tasks.task[1]);
 
         Button delete = first.GetComponentInChildren<Button>();
-        delete.onClick.AddListener(() => first.GetComponent<TasksPanel>().DeleteTask(first));
         Click(delete);
         StandIn.Frame();
         Assert.Equal((1, "Find the spy", ""), (tasks.taskCount, tasks.task[1], tasks.task[2]));

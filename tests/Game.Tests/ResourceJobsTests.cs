@@ -46,6 +46,8 @@ public class ResourceJobsTests
         p.agentPaymentPrefab = StandIn.Prefab("AgentPayment");
         var gui = p.agentPaymentPrefab.AddComponent<AgentPaymentGUI>();
         gui.agentToggle = p.agentPaymentPrefab.AddComponent<Toggle>();
+        gui.agentToggle.isOn = false;
+        gui.agentToggle.onValueChanged.AddPersistentListener(gui, nameof(AgentPaymentGUI.PayAgentToggle));
         gui.agentName = Ui<Text>(p.agentPaymentPrefab, "Name");
         gui.agentCost = Ui<Text>(p.agentPaymentPrefab, "Cost");
         gui.agentIcon = Ui<Image>(p.agentPaymentPrefab, "Icon");
@@ -247,18 +249,18 @@ public class ResourceJobsTests
         Assert.Equal((true, true, false), (panel.agentsSection.activeSelf, panel.armyUpkeepSection.activeSelf, panel.resourcesSavingSection.activeSelf));
         Assert.Equal("Time Until Radovia Comes:  9W", panel.remainingTime.text);
         Assert.Equal((8, 5), (weekly.transferGold[0], weekly.transferSupplies[0]));
-        Assert.Equal(new[] { "Army Upkeep", "Taxes" }, Rows());
+        Assert.Equal(new[] { "Army Upkeep", "Stan - General", "Taxes" }, Rows());
         Transform upkeep = panel.transferParentPanel.transform.GetChild(0);
         Assert.Equal("-7", upkeep.GetChild(2).GetComponent<Text>().text);
         Assert.False(upkeep.GetChild(1).gameObject.activeSelf);
         AgentPaymentGUI stan = panel.agentPaymentParent.GetChild(0).GetComponent<AgentPaymentGUI>();
         Assert.Equal(("Stan - General", "9"), (stan.agentName.text, stan.agentCost.text));
-        Assert.Equal(("58", "28", "250", "10"), (panel.goldTotalLabel.text, panel.suppliesTotalLabel.text, panel.armyTotalLabel.text, panel.contentTotalLabel.text));
+        Assert.Equal(("49", "28", "250", "10"), (panel.goldTotalLabel.text, panel.suppliesTotalLabel.text, panel.armyTotalLabel.text, panel.contentTotalLabel.text));
 
         Pointer.Click(confirm.gameObject);
         StandIn.Frame();
 
-        Assert.Equal(new[] { 58, 28, 250, 10 }, new[] { G(1), G(2), G(3), G(4) });
+        Assert.Equal(new[] { 49, 28, 250, 10 }, new[] { G(1), G(2), G(3), G(4) });
         Assert.Equal(new[] { "Taxes" }, Titles());
         Assert.Empty(Rows());
         Assert.Equal(0, panel.agentPaymentParent.childCount);
@@ -282,8 +284,9 @@ public class ResourceJobsTests
                 (w.step, panel.agentsSection.activeSelf, panel.armyUpkeepSection.activeSelf, panel.resourcesSavingSection.activeSelf, panel.remainingTimeGO.activeSelf));
             if (w.time != null)
                 Assert.Equal(w.time, panel.remainingTime.text);
-            Assert.Equal(w.step > 8 && w.step != 28 ? 1 : 0, panel.agentPaymentParent.childCount);
-            Assert.Equal(w.army ? new[] { "Army Upkeep" } : new string[0], Titles());
+            bool paid = w.step > 8 && w.step != 28;
+            Assert.Equal(paid ? 1 : 0, panel.agentPaymentParent.childCount);
+            Assert.Equal(new[] { "Stan - General", "Army Upkeep" }.Where((t, i) => i == 0 ? paid : w.army), Titles());
 
             panel.TurnOffWeeklyPanel();
             StandIn.Frame();
@@ -318,14 +321,14 @@ public class ResourceJobsTests
 
         Pointer.Click(market);
         Assert.True(weekly.isUpgradeBought[1]);
-        Assert.Equal(new[] { "Army Upkeep", "Fixed Market Stalls", "New Market Stalls" }, Titles());
-        Assert.Equal((true, true, false), (weekly.isTemporary[0], weekly.isTemporary[1], weekly.isTemporary[2]));
-        Assert.Equal("82", panel.goldTotalLabel.text);
+        Assert.Equal(new[] { "Stan - General", "Army Upkeep", "Fixed Market Stalls", "New Market Stalls" }, Titles());
+        Assert.Equal((true, true, false), (weekly.isTemporary[1], weekly.isTemporary[2], weekly.isTemporary[3]));
+        Assert.Equal("73", panel.goldTotalLabel.text);
 
         Pointer.Click(market);
         Assert.False(weekly.isUpgradeBought[1]);
-        Assert.Equal(new[] { "Army Upkeep" }, Titles());
-        Assert.Equal("100", panel.goldTotalLabel.text);
+        Assert.Equal(new[] { "Stan - General", "Army Upkeep" }, Titles());
+        Assert.Equal("91", panel.goldTotalLabel.text);
     }
 
     [Fact]
@@ -360,7 +363,6 @@ public class ResourceJobsTests
         panel.RefreshTransferPanel();
         Toggle stan = panel.agentPaymentParent.GetChild(0).GetComponent<Toggle>();
         Toggle rado = panel.agentPaymentParent.GetChild(1).GetComponent<Toggle>();
-        stan.onValueChanged.AddListener(_ => stan.GetComponent<AgentPaymentGUI>().PayAgentToggle());
         AgentPaymentGUI radoGui = rado.GetComponent<AgentPaymentGUI>();
         Assert.Equal((false, false, "3W", "general"), (rado.interactable, rado.isOn, radoGui.agentCost.text, radoGui.agentIcon.sprite.name));
 
@@ -380,17 +382,17 @@ public class ResourceJobsTests
         Set(0, 20, 2, 30, 3, 250, 293, 500);
         panel.RefreshTransferPanel();
         Assert.Equal(("7", "500", 0.5f, 0.5f), (panel.armyCostLabel.text, panel.armyGoalLabel.text, panel.armyCurrent.fillAmount, panel.armyMax.fillAmount));
-        Assert.Equal(new[] { "Army Upkeep" }, Titles());
+        Assert.Equal(new[] { "Stan - General", "Army Upkeep" }, Titles());
 
         Pointer.Click(panel.armyToggle.gameObject);
         StandIn.Frame();
-        Assert.Equal(new[] { "Army Not Fed" }, Titles());
-        Assert.Equal(new[] { "Army Not Fed" }, Rows());
-        Assert.Equal((-6, 0.488f, 0.5f), (weekly.transferArmy[0], panel.armyCurrent.fillAmount, panel.armyMax.fillAmount));
+        Assert.Equal(new[] { "Stan - General", "Army Not Fed" }, Titles());
+        Assert.Equal(new[] { "Army Not Fed", "Stan - General" }, Rows());
+        Assert.Equal((-6, 0.488f, 0.5f), (weekly.transferArmy[1], panel.armyCurrent.fillAmount, panel.armyMax.fillAmount));
         Assert.Equal(("244", "30"), (panel.armyTotalLabel.text, panel.suppliesTotalLabel.text));
 
         Pointer.Click(panel.armyToggle.gameObject);
-        Assert.Equal(new[] { "Army Upkeep" }, Titles());
+        Assert.Equal(new[] { "Stan - General", "Army Upkeep" }, Titles());
         Assert.Equal(("250", "23"), (panel.armyTotalLabel.text, panel.suppliesTotalLabel.text));
     }
 

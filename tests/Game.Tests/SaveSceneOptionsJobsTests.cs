@@ -102,6 +102,23 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Equal(0, SaveSystem.GetNumSlots());
     }
 
+    [Fact] // J32
+    public void AnAgentHoldingItsAgentDialogueIsSavedAndLoaded()
+    {
+        AgentManager agents = AgentManager.instance;
+        int stan = Host.Index(agents.agentName, "Stan");
+        (agents.isAvailable[stan], agents.backIn[stan]) = (false, 2);
+        agents.holdDialogue[stan] = Host.Prefab("Stan").GetComponent<CharacterDialogues>().agentDialogue[0];
+
+        SaveSystem.SaveGame(1);
+        NewWorld();
+        SaveSystem.LoadGame(1);
+
+        Assert.Same(Host.Prefab("Stan").GetComponent<CharacterDialogues>().agentDialogue[0], AgentManager.instance.holdDialogue[stan]);
+        Assert.Equal((false, 2), (AgentManager.instance.isAvailable[stan], AgentManager.instance.backIn[stan]));
+        Assert.Empty(StandIn.exceptions);
+    }
+
     [Fact] // J33
     public void NewGameClearsTheManagersAndFindsCharactersByConstantID()
     {

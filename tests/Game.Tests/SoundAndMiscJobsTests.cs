@@ -165,6 +165,28 @@ public class SoundAndMiscJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
+    [Fact] // J40
+    public void MoverHeadsForTheClickedPointOnTheGround()
+    {
+        Camera.main.transform.position = new Vector3(0f, 0f, -10f);
+        BoxCollider ground = new GameObject("Ground").AddComponent<BoxCollider>();
+        ground.size = new Vector3(30f, 20f, 1f);
+        MoveToMousePos mover = new GameObject("Mover").AddComponent<MoveToMousePos>();
+        mover.spriteTransform = Host.Child(mover.gameObject, "Sprite").transform;
+        mover.transform.position = new Vector3(2f, -1.42f, 0f);
+        StandIn.Frame();
+        Input.mousePosition = new Vector3(7f, 3f, 0f);
+        Input.SetMouseButton(0, true);
+        StandIn.Frames(20);
+        Vector3 heading = mover.transform.up;
+        StandIn.Frames(100);
+        Input.SetMouseButton(0, false);
+        Input.mousePosition = Vector3.zero;
+        Assert.True(heading.x > 0.5f && heading.y > 0f, heading.ToString());
+        Assert.True(Vector2.Distance(mover.transform.position, new Vector2(7f, 3f)) < 1f, mover.transform.position.ToString());
+        Assert.Empty(StandIn.exceptions);
+    }
+
     [Fact] // J41
     public void SoundActionsPlayAmbienceMusicOneShotsAndSignals()
     {
