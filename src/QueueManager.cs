@@ -53,6 +53,9 @@ public class QueueManager : MonoBehaviour
             queueCharacterInstance[i] = null;
             dontInstantiate[i] = false;
         }
+        queueCount = 0;
+        queueUpdater = 0;
+        AC.GlobalVariables.SetIntegerValue(5, queueCount);
         InitQueue();
     }
 
@@ -87,7 +90,6 @@ public class QueueManager : MonoBehaviour
         }
 
         queueCount += 1;
-        queueUpdater += 1;
         // Global variable 5 mirrors queueCount for Adventure Creator action lists; it must be
         // updated whenever queueCount changes.
         AC.GlobalVariables.SetIntegerValue(5, instance.queueCount);
@@ -95,7 +97,8 @@ public class QueueManager : MonoBehaviour
         AC.Char petitionerInstChar = petitionerInst.GetComponent<AC.Char>();
 
         // Takes the first free slot; if all MAX_QUEUE_SLOTS are taken the character still counts
-        // in queueCount but gets no slot or move.
+        // in queueCount but gets no slot, move or place in queueUpdater, which counts the slots
+        // the queue loops walk.
         for (int i = 0; i < MAX_QUEUE_SLOTS; i++)
         {
             if (!queueSlot[i])
@@ -103,6 +106,7 @@ public class QueueManager : MonoBehaviour
                 petitionerInstChar.MoveToPoint(queuePos[i]);
 
                 queueSlot[i] = true;
+                queueUpdater += 1;
                 if (!dontInstantiate)
                 {
                     instance.queueCharacter[i] = petitioner;

@@ -151,11 +151,12 @@ public class WeeklyIncomeManager : MonoBehaviour, ITranslatable
 
     /// <summary>
     /// Removing shifts all later entries down one so used slots stay contiguous and the last slot
-    /// is emptied. Every entry with a matching title is removed.
+    /// is emptied. Every entry with a matching title is removed; the walk runs from the end so a
+    /// shifted entry is never skipped.
     /// </summary>
     public void RemoveTransfer(string title)
     {
-        for (int i = 0; i < MAX_TRANSFERS; i++)
+        for (int i = MAX_TRANSFERS - 1; i >= 0; i--)
         {
             if(instance.transferTitle[i] == title)
             {

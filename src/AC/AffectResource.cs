@@ -25,8 +25,8 @@ namespace AC
 		}
 		
 		/// <summary>
-		/// All four arrays are parallel and must be at least toAffect long, or the first loop
-		/// throws.
+		/// All four arrays are parallel and must be at least toAffect long, or the loops
+		/// throw.
 		/// </summary>
 		public QuestManager.ResourceType[] resourceType = new QuestManager.ResourceType[4];
 		public Level[] selectLevel = new Level[4];
@@ -62,9 +62,7 @@ namespace AC
 		currentArmy = GlobalVariables.GetIntegerValue(3);
 		currentContent = GlobalVariables.GetIntegerValue(4);
 		
-		// Only the first toAffect entries get a fresh levelValue from the globals. Later entries
-		// keep their serialized value but are still applied by the loops below, which walk the
-		// whole array.
+		// Only the first toAffect entries are read and applied; later array slots are unused.
 		for(int i = 0; i < toAffect; i++)
 		{
 					// Gold, supplies and army share one table of amounts. Remove and Add use
@@ -329,12 +327,11 @@ namespace AC
 						}
 					}
 		}
-		// Each later Gold or Supplies entry overwrites the earlier result rather than combining
-		// with it, so only the last entry of each type decides affordability. Example: with 50
-		// gold, entries removing 80 and then adding 10 leave enoughGold true.
+		// Any Gold or Supplies removal larger than the stock read above makes the whole set
+		// unaffordable, whatever the other entries do.
 		enoughGold = true;
 		enoughSupplies = true;
-		for(int i = 0; i < resourceType.Length; i++)
+		for(int i = 0; i < toAffect; i++)
 		{
 			if(resourceType[i] == QuestManager.ResourceType.Gold)
 			{
@@ -344,14 +341,6 @@ namespace AC
 					{
 						enoughGold = false;
 					}
-					else
-					{
-						enoughGold = true;
-					}
-				}
-				else
-				{
-					enoughGold = true;
 				}
 			}
 			else if(resourceType[i] == QuestManager.ResourceType.Supplies)
@@ -362,14 +351,6 @@ namespace AC
 					{
 						enoughSupplies = false;
 					}
-					else
-					{
-						enoughSupplies = true;
-					}
-				}
-				else
-				{
-					enoughSupplies = true;
 				}
 			}
 		}
@@ -382,9 +363,9 @@ namespace AC
 		 GlobalVariables.SetBooleanValue(7, false);
 		}
 		
-			// When the resources are short, this loop starts the refusal dialog once for each Gold
-			// or Supplies entry rather than once overall.
-			for(int i = 0; i < resourceType.Length; i++)
+			// When the resources are short, the first Gold or Supplies entry starts the refusal
+			// dialog once and ends the loop.
+			for(int i = 0; i < toAffect; i++)
 			{
 				if(resourceType[i] == QuestManager.ResourceType.Gold || resourceType[i] == QuestManager.ResourceType.Supplies)
 				{
@@ -394,17 +375,15 @@ namespace AC
 						{
 							if(addRemove[i] == AddRemove.Remove)
 							{
-								// The new total is based on the value read at the start, so two
-								// entries for the same resource do not add up; the last write
-								// wins. Example: 100 gold minus 20 and then minus 30 gives 70, not
-								// 50.
-								GlobalVariables.SetIntegerValue(1, currentGold - levelValue[i]);
+								// Each change carries on from the previous one, so 100 gold minus
+								// 20 and then minus 30 gives 50.
+								GlobalVariables.SetIntegerValue(1, currentGold -= levelValue[i]);
 								GlobalVariables.SetIntegerValue(8, levelValue[i]);
 								GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Gold, false);
 							}
 							else if(addRemove[i] == AddRemove.Add)
 							{
-								GlobalVariables.SetIntegerValue(1, currentGold + levelValue[i]);
+								GlobalVariables.SetIntegerValue(1, currentGold += levelValue[i]);
 								GlobalVariables.SetIntegerValue(8, levelValue[i]);
 								GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Gold, true);
 							}
@@ -413,13 +392,13 @@ namespace AC
 						{
 							if(addRemove[i] == AddRemove.Remove)
 							{
-								GlobalVariables.SetIntegerValue(2, currentSupplies - levelValue[i]);
+								GlobalVariables.SetIntegerValue(2, currentSupplies -= levelValue[i]);
 								GlobalVariables.SetIntegerValue(9, levelValue[i]);
 								GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Supplies, false);
 							}
 							else if(addRemove[i] == AddRemove.Add)
 							{
-								GlobalVariables.SetIntegerValue(2, currentSupplies + levelValue[i]);
+								GlobalVariables.SetIntegerValue(2, currentSupplies += levelValue[i]);
 								GlobalVariables.SetIntegerValue(9, levelValue[i]);
 								GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Supplies, true);
 							}
@@ -441,6 +420,7 @@ namespace AC
 							string speech = TranslationManager.instance.TranslateToAll(LocationManager.instance.mapText[19],LocationManager.instance.maptTextID[19]);
 							KickStarter.dialog.StartDialog(tempChar, speech, null, true);
 						}
+						break;
 					}    
 				}
 			}
@@ -448,19 +428,19 @@ namespace AC
 			// never checked for enough stock, so they can go below zero.
 			if(GlobalVariables.GetBooleanValue(7))
 			{
-			for(int i = 0; i < resourceType.Length; i++)
+			for(int i = 0; i < toAffect; i++)
 			{
 				if(resourceType[i] == QuestManager.ResourceType.Army)
 				{
 					if(addRemove[i] == AddRemove.Remove)
 					{
-						GlobalVariables.SetIntegerValue(3, currentArmy - levelValue[i]);
+						GlobalVariables.SetIntegerValue(3, currentArmy -= levelValue[i]);
 						GlobalVariables.SetIntegerValue(10, levelValue[i]);
 						GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Army, false);
 					}
 					else if(addRemove[i] == AddRemove.Add)
 					{
-						GlobalVariables.SetIntegerValue(3, currentArmy + levelValue[i]);
+						GlobalVariables.SetIntegerValue(3, currentArmy += levelValue[i]);
 						GlobalVariables.SetIntegerValue(10, levelValue[i]);
 						GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Army, true);
 					}
@@ -469,13 +449,13 @@ namespace AC
 				{
 					if(addRemove[i] == AddRemove.Remove)
 					{
-						GlobalVariables.SetIntegerValue(4, currentContent - levelValue[i]);
+						GlobalVariables.SetIntegerValue(4, currentContent -= levelValue[i]);
 						GlobalVariables.SetIntegerValue(11, levelValue[i]);
 						GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Content, false);
 					}
 					else if(addRemove[i] == AddRemove.Add)
 					{
-						GlobalVariables.SetIntegerValue(4, currentContent + levelValue[i]);
+						GlobalVariables.SetIntegerValue(4, currentContent += levelValue[i]);
 						GlobalVariables.SetIntegerValue(11, levelValue[i]);
 						GameObject.Find ("NotificationPanelCode").GetComponent <NotificationPanel>().ShowNotification (NotificationPanel.NotificationType.Content, true);
 					}

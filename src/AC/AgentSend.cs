@@ -52,9 +52,9 @@ namespace AC
 			Debug.LogError("Agent Type sent to NONE, make sure and agent type is selected!");
 		else if (type[a] == AgentManager.AgentType.General)
 			{
-			// With no general free, one line is spoken and the method returns before the send
-			// loop, so no agent of any type is sent.
-			if (availableGenerals < 1)
+			// Each request takes one from the free count. With no general left, one line is
+			// spoken and the method returns before the send loop, so no agent of any type is sent.
+			if (availableGenerals-- < 1)
 				{
 				GlobalVariables.SetBooleanValue(7, false);
 				// The advisor speaks only in the throne room and only while booleans 53 and 104
@@ -78,7 +78,7 @@ namespace AC
 			}
 			else if (type[a] == AgentManager.AgentType.Witch)
 			{
-			if (availableWitches < 1)
+			if (availableWitches-- < 1)
 				{
 				GlobalVariables.SetBooleanValue(7, false);
 				if (!GlobalVariables.GetBooleanValue(53) && !GlobalVariables.GetBooleanValue(104) && GetActiveScene.scene.name == "ThroneRoom")
@@ -98,7 +98,7 @@ namespace AC
 			}
 			else if (type[a] == AgentManager.AgentType.Hunter)
 			{
-			if (availableHunters < 1)
+			if (availableHunters-- < 1)
 				{
 				GlobalVariables.SetBooleanValue(7, false);
 				if (!GlobalVariables.GetBooleanValue(53) && !GlobalVariables.GetBooleanValue(104) && GetActiveScene.scene.name == "ThroneRoom")

@@ -123,9 +123,9 @@ namespace AC
 					{
 						 
 						GlobalVariables.SetIntegerValue(13, turnsToComplete);
-						// A track of -1 plays the levy dialogue once, then is set to -50 so later
-						// visits take the other branch.
-						if (QuestManager.instance.dialogueTrack[i] != -1)
+						// A negative track (-1 for a levy, -50 once it was played) indexes no
+						// dialogue, so it plays the levy dialogue and is set to -50.
+						if (QuestManager.instance.dialogueTrack[i] >= 0)
 							{
 							holdDialogue = petitioner.GetComponent<CharacterDialogues>().characterDialogue[QuestManager.instance.dialogueTrack[i]];
 							}

@@ -56,6 +56,7 @@ namespace AC
 				petitioner.GetComponentInChildren<Hotspot>().TurnOff(); // disable the hotspot
 			}
 			
+            	if(petitioner != null)
             	if(((petitioner).name) == "Aurelea")
 				{
 					GlobalVariables.SetBooleanValue(356, false);

@@ -121,6 +121,12 @@ public class AgentLordJobsTests
         Assert.Equal(new[] { "Advisor: We don't have enough witches available, Your Grace!",
             "Player: I don't think there's enough witches..." }, KickStarter.dialog.lines);
         Assert.Empty(Notes(1));
+
+        // Two generals asked for while one is free.
+        Host.Run(new AgentSend { numberOfAgents = 2, type = new[] { AgentManager.AgentType.General, AgentManager.AgentType.General, AgentManager.AgentType.None } });
+        Assert.False(GlobalVariables.GetBooleanValue(7));
+        Assert.True(agents.isAvailable[stan]);
+        Assert.Equal(3, KickStarter.dialog.lines.Count);
     }
 
     [Fact] // J20

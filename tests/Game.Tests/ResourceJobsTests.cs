@@ -133,6 +133,17 @@ public class ResourceJobsTests
         Assert.True(weekly.isUnlocked[2]);
         Assert.Equal(new[] { "+5", "-5", "+4", "-7" }, Notifications());
         Assert.Empty(KickStarter.dialog.lines);
+
+        // One entry in use leaves the other slots out, even one left over from a longer list;
+        // two entries on gold add up.
+        Set(1, 20, 3, 0);
+        AffectResource one = Affect((RT.Gold, L.Level1, D.Add));
+        (one.resourceType[1], one.levelValue[1]) = (RT.Army, 50);
+        Host.Run(one);
+        Assert.Equal((20 + G(196), 0), (G(1), G(3)));
+        Set(1, 100);
+        Host.Run(Affect((RT.Gold, L.Level1, D.Remove), (RT.Gold, L.Level2, D.Remove)));
+        Assert.Equal(100 - G(191) - G(192), G(1));
     }
 
     [Fact]
@@ -171,8 +182,14 @@ public class ResourceJobsTests
         Assert.False(GlobalVariables.GetBooleanValue(7));
         Assert.Equal(new[] { 100, 3, 40 }, new[] { G(1), G(2), G(3) });
         Assert.False(weekly.isUnlocked[4]);
-        Assert.Equal(Enumerable.Repeat("Advisor: We don't have enough resources, Your Grace!", 2), KickStarter.dialog.lines);
+        Assert.Equal(new[] { "Advisor: We don't have enough resources, Your Grace!" }, KickStarter.dialog.lines);
         Assert.Empty(Notifications());
+
+        // A later gold entry does not make an unaffordable removal affordable.
+        Set(1, G(195) - 1);
+        Host.Run(Affect((RT.Gold, L.Level5, D.Remove), (RT.Gold, L.Level1, D.Add)));
+        Assert.False(GlobalVariables.GetBooleanValue(7));
+        Assert.Equal(G(195) - 1, G(1));
 
         GlobalVariables.SetBooleanValue(104, true);
         Host.Run(Affect((RT.Supplies, L.Level1, D.Remove)));
@@ -214,6 +231,11 @@ public class ResourceJobsTests
         Host.Run(new AddTransfer { transferType = AddTransfer.TransferType.Remove, transferTitle = "Spices" });
         Assert.Equal(new[] { "New Inn" }, Titles());
         Assert.Equal((3, 0, 1), (weekly.weeklyGoldTotal, weekly.weeklySuppliesTotal, weekly.weeklyContentTotal));
+
+        Host.Run(new AddTransfer { transferType = AddTransfer.TransferType.Add, transferTitle = "New Inn", goldValue = 3 },
+            new AddTransfer { transferType = AddTransfer.TransferType.Remove, transferTitle = "New Inn" });
+        Assert.Empty(Titles());
+        Assert.Equal(0, weekly.weeklyGoldTotal);
     }
 
     [Fact]

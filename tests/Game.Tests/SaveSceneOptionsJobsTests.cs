@@ -136,7 +136,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         QuestManager.instance.isRead[2] = true;
         LocationManager.instance.dialogTracker[1] = 3;
         PendingQuestsManager.instance.characterSlot[0] = Host.Prefab("Monsters");
-        QueueManager.instance.queueSlot[0] = true;
+        QueueManager.instance.QueueUp(Host.Prefab("Stan"));
         WeeklyIncomeManager.instance.AddTransfer("Taxes", 10);
         GlobalVariables.SetIntegerValue(193, 0);
 
@@ -145,6 +145,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
 
         var cleared = State();
         Assert.DoesNotContain(fresh.Keys, k => fresh[k] != cleared[k]);
+        Assert.Equal(0, GlobalVariables.GetIntegerValue(5));
         Assert.Equal(12, GlobalVariables.GetIntegerValue(193));
         Assert.Equal("Stan", ObjectReferences.instance.GetRealName("Stan(Clone)"));
     }

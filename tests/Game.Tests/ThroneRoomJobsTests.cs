@@ -124,6 +124,11 @@ public class ThroneRoomJobsTests
         Assert.False(tip.activeSelf);
         Assert.Same(queen, queen.GetComponent<CharacterDialogues>().characterDialogue[0].parameters[0].gameObject);
         Assert.Equal("Pigeon Available", Shown());
+
+        // Met again after the levy, the quest petitioner still gets the levy dialogue.
+        GameObject again = Queue("Monsters");
+        Host.Run(again, new GetCharInfo { parameterID = 0 });
+        Assert.Same(again, again.GetComponent<CharacterDialogues>().levyDialogue.parameters[0].gameObject);
     }
 
     [Fact] // J4
@@ -153,6 +158,16 @@ public class ThroneRoomJobsTests
         Assert.Equal(queued.Skip(1).Append(null), queue.queueCharacterInstance);
         Assert.Equal(Enumerable.Repeat(true, 19).Append(false), queue.queueSlot);
         Assert.Equal(19, queue.queueUpdater);
+
+        // Two more than the slots hold: the queue is rebuilt, then two heads are dismissed.
+        foreach (GameObject c in ObjectReferences.instance.characterValues.Skip(QueueManager.MAX_QUEUE_SLOTS).Take(2))
+            Queue(c.name);
+        Host.Run(new QueueWaiting());
+        Assert.Equal(20, GlobalVariables.GetIntegerValue(5));
+        Host.Run(queue.queueCharacterInstance[0], new UpdateQueue { parameterID = 0 });
+        Host.Run(queue.queueCharacterInstance[0], new UpdateQueue { parameterID = 0 });
+        Assert.Equal(Enumerable.Repeat(true, 18).Concat(new[] { false, false }), queue.queueSlot);
+        Assert.Null(queue.queueCharacterInstance[18]);
     }
 
     [Fact] // J5
@@ -311,6 +326,9 @@ public class ThroneRoomJobsTests
         Assert.False(GlobalVariables.GetBooleanValue(397));
         Assert.Equal(standing, lord.transform.position);
         Assert.True(lord.GetComponentInChildren<Hotspot>().IsOn());
+
+        Host.Run(new QueueUp { petitioner = Host.Prefab("Stan") }, new WalkAway { removeFromQueueCountOnly = true });
+        Assert.Equal(0, GlobalVariables.GetIntegerValue(5));
     }
 
     [Fact]
