@@ -62,7 +62,7 @@ public class AgentLordJobsTests
         return b;
     }
 
-    [Fact] // J18
+    [Fact]
     public void AgentHireHiresThePetitionerFromTheQueue()
     {
         int rado = Host.Index(agents.agentName, "Rado");
@@ -74,7 +74,7 @@ public class AgentLordJobsTests
         Assert.Equal(new[] { "General Hired" }, Notes(1));
     }
 
-    [Fact] // J19
+    [Fact]
     public void AgentSendSendsOneAgentOfEachTypeAndGoesOn()
     {
         agents.isHired[alena] = agents.isAvailable[alena] = true;
@@ -129,7 +129,7 @@ public class AgentLordJobsTests
         Assert.Equal(3, KickStarter.dialog.lines.Count);
     }
 
-    [Fact] // J20
+    [Fact]
     public void AgentRoomPlacesAvailableAgentsAtTheMarker()
     {
         GameObject marker = Go("Marker");
@@ -142,7 +142,7 @@ public class AgentLordJobsTests
         Assert.Null(GameObject.Find("Rado(Clone)"));
     }
 
-    [Fact] // J21
+    [Fact]
     public void AgentsScreenShowsTheClickedAgentAndTheIcons()
     {
         AgentPanel panel = Ui<AgentPanel>("AgentPanel");
@@ -189,7 +189,7 @@ public class AgentLordJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J22
+    [Fact]
     public void LordAllianceAlliesTheLordWithTransferArmyAndNews()
     {
         int etton = Lord("Lord Etton");
@@ -261,7 +261,7 @@ public class AgentLordJobsTests
         Assert.Equal(new[] { "Pigeon Available", "Pigeon Available" }, Notes(2));
     }
 
-    [Fact] // J23
+    [Fact]
     public void AlliesScreenShowsKnownLordsAndInvitesOne()
     {
         int etton = Lord("Lord Etton");

@@ -70,7 +70,7 @@ public class MapLetterDungeonJobsTests
         return parent.childCount > index ? parent.GetChild(index).GetComponentInChildren<Text>().text : null;
     }
 
-    [Fact] // J24
+    [Fact]
     public void MapSendsGeneralToExploreUnknownLocation()
     {
         Toggle oborka = Location("Oborka", 0);
@@ -98,7 +98,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal("General Sent (1W)", Note());
     }
 
-    [Fact] // J24
+    [Fact]
     public void MapInvitesLordOpensPanelsAndUnlocksLocations()
     {
         Click(Location("Turma", 0));
@@ -181,7 +181,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal(new[] { false, false, true }, new[] { 0, 1, 35 }.Select(i => map.levyLocation[i].activeSelf));
     }
 
-    [Fact] // J25
+    [Fact]
     public void CloseCastleMapWalksPlayerBesideKing()
     {
         new GameObject("King Eryk").transform.position = new Vector3(3f, -0.5f, 0f);
@@ -193,7 +193,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal(new Vector3(1.8f, -0.5f, 0f), KickStarter.player.transform.position);
     }
 
-    [Fact] // J26
+    [Fact]
     public void LetterArrivesByPigeonAndIsShownThenCleared()
     {
         Host.Run(new SendLetter { letterNumber = 3 });
@@ -229,7 +229,7 @@ public class MapLetterDungeonJobsTests
         return QuestLogSections.sideQuestParent;
     }
 
-    [Fact] // J27
+    [Fact]
     public void ArchivesAddEntryThatIsReadAndSectionCollapses()
     {
         Transform section = QuestLog();
@@ -296,7 +296,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal((1, 2), (section.childCount, QuestLogSections.completeQuestParent.childCount));
     }
 
-    [Fact] // J28
+    [Fact]
     public void ImprisonedPetitionerAppearsInCellAndIsReleased()
     {
         GameObject rats = Object.Instantiate(Host.Prefab("Rats"));
@@ -338,7 +338,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal(0.18f, GameObject.Find("Luba(Clone)").transform.position.x, 4);
     }
 
-    [Fact] // J29
+    [Fact]
     public void NotificationShownNowNewestFirstAndGoneAfterEightSeconds()
     {
         GlobalVariables.SetIntegerValue(13, 2);
@@ -366,7 +366,7 @@ public class MapLetterDungeonJobsTests
         Assert.Equal(("New Entry", "Invitation Sent"), (Note(0), Note(1)));
     }
 
-    [Fact] // J30
+    [Fact]
     public void EvidenceTableShowsCarriedItemsAndFoundClues()
     {
         EvidenceTableGUI table = Ui<EvidenceTableGUI>("EvidenceTable");
@@ -395,7 +395,7 @@ public class MapLetterDungeonJobsTests
         Assert.StartsWith("Lord Grego said", table.letterInfo.text);
     }
 
-    [Fact] // J31
+    [Fact]
     public void TasksAreAddedEditedDeletedAndPanelSlides()
     {
         TasksPanel panel = Ui<TasksPanel>("TasksManagerPanelCode");

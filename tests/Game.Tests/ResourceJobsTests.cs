@@ -119,7 +119,7 @@ public class ResourceJobsTests
 
     string[] Titles() => weekly.transferTitle.TakeWhile(t => t != "").ToArray();
 
-    [Fact] // J8
+    [Fact]
     public void AffectResourceAppliesLevelledChangesAndNotifies()
     {
         ObjectReferences.instance.SetLevelValues();
@@ -201,7 +201,7 @@ public class ResourceJobsTests
         Assert.Equal(4, G(2));
     }
 
-    [Fact] // J9
+    [Fact]
     public void CalculateTaxAddsTaxByContentment()
     {
         Set(1, 40, 2, 7, 4, 12);
@@ -221,7 +221,7 @@ public class ResourceJobsTests
         }
     }
 
-    [Fact] // J10
+    [Fact]
     public void AddTransferActionsAddAndRemoveWeeklyTransfers()
     {
         Host.Run(new AddTransfer { transferType = AddTransfer.TransferType.Add, transferTitle = "Spices", goldValue = 5, suppliesValue = -2 },
@@ -258,7 +258,7 @@ public class ResourceJobsTests
         Assert.Equal(12, weekly.weeklyGoldTotal);
     }
 
-    [Fact] // J11
+    [Fact]
     public void WeeklyPanelShowsTheWeekAndConfirmCommitsIt()
     {
         Set(0, 20, 1, 50, 2, 30, 3, 250, 4, 10, 293, 500);
@@ -332,7 +332,7 @@ public class ResourceJobsTests
         }
     }
 
-    [Fact] // J12
+    [Fact]
     public void UnlockedUpgradeIsBoughtAndUndoneThroughItsToggle()
     {
         Set(0, 10, 1, 100);
@@ -373,7 +373,7 @@ public class ResourceJobsTests
         Assert.False(GlobalVariables.GetBooleanValue(110));
     }
 
-    [Fact] // J13
+    [Fact]
     public void AgentPaymentToggleStopsAndResumesPay()
     {
         AgentManager agents = AgentManager.instance;
@@ -398,7 +398,7 @@ public class ResourceJobsTests
         Assert.Equal("41", panel.goldTotalLabel.text);
     }
 
-    [Fact] // J14
+    [Fact]
     public void ArmyToggleSwitchesBetweenUpkeepAndDisbandPenalty()
     {
         Set(0, 20, 2, 30, 3, 250, 293, 500);
@@ -418,7 +418,7 @@ public class ResourceJobsTests
         Assert.Equal(("250", "23"), (panel.armyTotalLabel.text, panel.suppliesTotalLabel.text));
     }
 
-    [Fact] // J15
+    [Fact]
     public void SaveButtonsMoveSuppliesIntoTheReserve()
     {
         Set(0, 31, 2, 15, 294, 20);

@@ -61,7 +61,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         return state;
     }
 
-    [Fact] // J32
+    [Fact]
     public void SavedGameLoadsEveryManagerBackInANewWorldAndDeleteAllSavesEmptiesTheFolder()
     {
         GlobalVariables.SetIntegerValue(0, 12);
@@ -102,7 +102,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Equal(0, SaveSystem.GetNumSlots());
     }
 
-    [Fact] // J32
+    [Fact]
     public void AnAgentHoldingItsAgentDialogueIsSavedAndLoaded()
     {
         AgentManager agents = AgentManager.instance;
@@ -119,7 +119,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J33
+    [Fact]
     public void NewGameClearsTheManagersAndFindsCharactersByConstantID()
     {
         var fresh = State();
@@ -164,7 +164,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         return go;
     }
 
-    [Fact] // J34
+    [Fact]
     public void ConversationTakesTheStateLeftInThePreviousSceneButNotOnALoad()
     {
         Conversation(7, "gold:off", false);
@@ -181,7 +181,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Equal("gold:on", carried.state);
     }
 
-    [Fact] // J34
+    [Fact]
     public void SetParamParentHandsTheClickedHotspotsCharacterToItsOwnActionListOnly()
     {
         ActionListAsset Asset()
@@ -208,7 +208,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Equal(new[] { "Divine Intervention", "Rats", "Hotspot" }, DungeonManager.instance.prisoner.Take(3));
     }
 
-    [Fact] // J35
+    [Fact]
     public void OptionsApplyResolutionFullscreenVSyncInputMethodAmbientLightAndActivation()
     {
         Screen.currentResolution = Screen.resolutions[1];
@@ -247,7 +247,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J36
+    [Fact]
     public void TranslatedLabelFollowsTheChosenLanguage()
     {
         Text label = new GameObject("GoldLabel").AddComponent<Text>();
@@ -290,7 +290,7 @@ public class SaveSceneOptionsJobsTests : IDisposable
         Assert.Equal(new[] { "Witch", "Witch", "Witch", "Witch3", "Witch", "Witch", "Witch", "Witch", "Witch", "Witch9", "Witch", "Witch" }, shown);
     }
 
-    [Fact] // J36
+    [Fact]
     public void EachManagersTranslatableStringPairsWithItsOwnLineID()
     {
         AgentManager.instance.agentNameID[2] = 501;

@@ -52,7 +52,7 @@ public class SoundAndMiscJobsTests
         return go;
     }
 
-    [Fact] // J37
+    [Fact]
     public void UnlockAchievementUnlocksAndStoresOnSteam()
     {
         int stored = SteamUserStats.StoreCount;
@@ -74,7 +74,7 @@ public class SoundAndMiscJobsTests
         Assert.DoesNotContain("achievement_03", SteamUserStats.Achievements);
     }
 
-    [Fact] // J38
+    [Fact]
     public void MainMenuButtonsOpenTheirPages()
     {
         MainMenuGUI menu = new GameObject("MainMenuGUI").AddComponent<MainMenuGUI>();
@@ -98,7 +98,7 @@ public class SoundAndMiscJobsTests
         return timer;
     }
 
-    [Fact] // J39
+    [Fact]
     public void InactivityTimerFastForwardsOnSpaceAndRestartsTheDemoWhenIdle()
     {
         InactivityTimer timer = Timer();
@@ -127,7 +127,7 @@ public class SoundAndMiscJobsTests
         Assert.True(timer.inputTimer > 0.9f);
     }
 
-    [Fact] // J40
+    [Fact]
     public void SmallComponentsBrowseRotateSteerAndCountFrames()
     {
         ChildObjectBrowser browser = new GameObject("Browser").AddComponent<ChildObjectBrowser>();
@@ -165,7 +165,7 @@ public class SoundAndMiscJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J40
+    [Fact]
     public void MoverHeadsForTheClickedPointOnTheGround()
     {
         Camera.main.transform.position = new Vector3(0f, 0f, -10f);
@@ -187,7 +187,7 @@ public class SoundAndMiscJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J41
+    [Fact]
     public void SoundActionsPlayAmbienceMusicOneShotsAndSignals()
     {
         AudioParameterConfig wind = Asset<AudioParameterConfig>(c => c.ParameterPath = "parameter:/Wind");
@@ -210,7 +210,7 @@ public class SoundAndMiscJobsTests
         Assert.Equal(new[] { "event:/Quill", "event:/Bell" }, RuntimeManager.OneShots);
     }
 
-    [Fact] // J41
+    [Fact]
     public void SceneAudioComponentsFollowTheirObjectsLifecycle()
     {
         AudioParameterConfig wind = Asset<AudioParameterConfig>(c => c.ParameterPath = "parameter:/Wind");
@@ -300,7 +300,7 @@ public class SoundAndMiscJobsTests
         return audioSlider;
     }
 
-    [Fact] // J42
+    [Fact]
     public void VolumesStartFromTheSavedValuesAndFollowTheSliders()
     {
         GlobalVariables.SetFloatValue(385, 0.3f);
@@ -332,7 +332,7 @@ public class SoundAndMiscJobsTests
         Assert.Equal(new[] { 0f, 22 / 90f, 0.25f }, new[] { "Flavour", "Length", "Morph" }.Select(n => sample.parameters[n]));
     }
 
-    [Fact] // J43
+    [Fact]
     public void UiControlsPlayTheDefaultSelectAndConfirmSounds()
     {
         ButtonAudio button = new GameObject("Button").AddComponent<ButtonAudio>();
@@ -367,7 +367,7 @@ public class SoundAndMiscJobsTests
         Assert.Equal(new[] { "event:/Own/Select", Confirm, Select, "event:/Own/Off", "event:/Own/On" }, RuntimeManager.OneShots);
     }
 
-    [Fact] // J44
+    [Fact]
     public void SurfaceTriggerSetsTheFloorOnEnterAndRestoresItOnExit()
     {
         Player player = KickStarter.player;
@@ -392,7 +392,7 @@ public class SoundAndMiscJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J45
+    [Fact]
     public void FrameworkSoundCallsReachTheAudioEngine()
     {
         SoundSystem.PlayAddItem();

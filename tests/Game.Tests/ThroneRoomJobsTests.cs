@@ -51,7 +51,7 @@ public class ThroneRoomJobsTests
         return component;
     }
 
-    [Fact] // J2
+    [Fact]
     public void QueueWaitingRebuildsQueueTipAndPigeonOnReturn()
     {
         GameObject left = Queue("Stan");
@@ -75,7 +75,7 @@ public class ThroneRoomJobsTests
         Assert.Equal("Pigeon_Idle", bird.GetComponent<Animator>().lastState);
     }
 
-    [Fact] // J3
+    [Fact]
     public void GetCharInfoReceivesReturningAgentAndHandsHimToHisDialogue()
     {
         GlobalVariables.SetIntegerValue(0, 12);
@@ -97,7 +97,7 @@ public class ThroneRoomJobsTests
         Assert.Equal("General Returned", Shown());
     }
 
-    [Fact] // J3
+    [Fact]
     public void GetCharInfoPicksDialogueByTagForQuestLordAdvisorAndQueen()
     {
         int monsters = Host.Index(QuestManager.instance.questTitle, "Monsters");
@@ -131,7 +131,7 @@ public class ThroneRoomJobsTests
         Assert.Same(again, again.GetComponent<CharacterDialogues>().levyDialogue.parameters[0].gameObject);
     }
 
-    [Fact] // J4
+    [Fact]
     public void WalkAwayAndUpdateQueueSendPetitionerOffAndMoveQueueUp()
     {
         GameObject agent = Queue("Stan"), lord = Queue("Lord Etton"), quest = Queue("Monsters");
@@ -170,7 +170,7 @@ public class ThroneRoomJobsTests
         Assert.Null(queue.queueCharacterInstance[18]);
     }
 
-    [Fact] // J5
+    [Fact]
     public void AddToQueueSendsQuestAndInvitedLordAwayToComeBack()
     {
         int monsters = Host.Index(QuestManager.instance.questTitle, "Monsters");
@@ -189,7 +189,7 @@ public class ThroneRoomJobsTests
         Assert.Equal("Pigeon Available", Shown());
     }
 
-    [Fact] // J6
+    [Fact]
     public void AdvisorTipShowsTipUnlessSuppressed()
     {
         Host.Run(new AdvisorTip { tipNumber = 4 });
@@ -206,7 +206,7 @@ public class ThroneRoomJobsTests
         Assert.False(tip.activeSelf);
     }
 
-    [Fact] // J7
+    [Fact]
     public void TextPromptShowsTranslatedTextAndWaitsForTheMenu()
     {
         Options.SetLanguage(1);
@@ -232,7 +232,7 @@ public class ThroneRoomJobsTests
         Assert.Equal("Name your son", GlobalVariables.GetStringValue(20));
     }
 
-    [Fact] // J16
+    [Fact]
     public void MonthlyIncomeIsCalculatedOnTurnAdvanceShownAndAdded()
     {
         LordManager.instance.isAllied[etton] = true;
@@ -258,7 +258,7 @@ public class ThroneRoomJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J17
+    [Fact]
     public void ResourceBarShowsResourcesAndNextTurnOnlyWithEmptyQueue()
     {
         ResourcePanelLabels labels = Labelled<ResourcePanelLabels>("Resource Panel");
@@ -283,7 +283,7 @@ public class ThroneRoomJobsTests
         Assert.Empty(StandIn.exceptions);
     }
 
-    [Fact] // J17
+    [Fact]
     public void ResourcePanelCloseTurnsTogglesAndPreferencesOffAndOn()
     {
         ResourcePanelClose close = new GameObject("Close").AddComponent<ResourcePanelClose>();

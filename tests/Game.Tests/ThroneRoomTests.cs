@@ -11,7 +11,7 @@ public class ThroneRoomTests
         ObjectReferences.instance.ClearAllManagers();
     }
 
-    [Fact] // J1
+    [Fact]
     public void QueueWaitingQueuesReturningAgentInvitedLordAndDuePendingCharacter()
     {
         int stan = Host.Index(AgentManager.instance.agentName, "Stan");
