@@ -20,8 +20,8 @@ public class AgentPanel : MonoBehaviour
     {
         // Opens on the agent whose toggle object is named "Stan"; the name must exist in the
         // scene.
-        Toggle gamobj = GameObject.Find("Stan").GetComponent<Toggle>();
-        gamobj.GetComponent<Toggle>().onValueChanged.Invoke(true);
+        Toggle stanToggle = GameObject.Find("Stan").GetComponent<Toggle>();
+        stanToggle.onValueChanged.Invoke(true);
     }
 
     public void ViewAgent(Toggle button)

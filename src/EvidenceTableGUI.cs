@@ -45,23 +45,23 @@ public class EvidenceTableGUI : MonoBehaviour, AC.ITranslatable
     /// </summary>
     public void InitEvidenceText()
     {
-        int titleNumber = 0;
-        evidenceText[titleNumber] = "Seek Expert.";
-        titleNumber++;
-        evidenceText[titleNumber] = "Question suspects.";
-        titleNumber++;
-        evidenceText[titleNumber] = "The Witch tested the substance inside the Phial. She confirmed it matched the poison used to kill Talys.";
-        titleNumber++;
-        evidenceText[titleNumber] = "The Phial was found near Branca, the village managed by Lord Etton. Lord Lurs confirmed Talys and Etton didn't get along very well.";
-        titleNumber++;
-        evidenceText[titleNumber] = "The Hunter found that the Tooth came from a dragon from Caladur.";
-        titleNumber++;
-        evidenceText[titleNumber] = "Lady Lena mentioned that dragon's teeth are worn by soldiers, to help them in battle.";
-        titleNumber++;
-        evidenceText[titleNumber] = "The General found out that the Northern Lords used to decorate their letters this way.";
-        titleNumber++;
-        evidenceText[titleNumber] = "Lord Grego said the trees on the letter are Rowan Trees. They are used to build children's cradles to protect them from evil spirits.";
-        titleNumber++;
+        int i = 0;
+        evidenceText[i] = "Seek Expert.";
+        i++;
+        evidenceText[i] = "Question suspects.";
+        i++;
+        evidenceText[i] = "The Witch tested the substance inside the Phial. She confirmed it matched the poison used to kill Talys.";
+        i++;
+        evidenceText[i] = "The Phial was found near Branca, the village managed by Lord Etton. Lord Lurs confirmed Talys and Etton didn't get along very well.";
+        i++;
+        evidenceText[i] = "The Hunter found that the Tooth came from a dragon from Caladur.";
+        i++;
+        evidenceText[i] = "Lady Lena mentioned that dragon's teeth are worn by soldiers, to help them in battle.";
+        i++;
+        evidenceText[i] = "The General found out that the Northern Lords used to decorate their letters this way.";
+        i++;
+        evidenceText[i] = "Lord Grego said the trees on the letter are Rowan Trees. They are used to build children's cradles to protect them from evil spirits.";
+        i++;
     }
 
     public void UpdateEvidenceTable()

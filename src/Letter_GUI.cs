@@ -10,9 +10,9 @@ public class Letter_GUI : MonoBehaviour
     {
         // Global integer 17 picks the letter index; it must lie within LetterManager.letterText
         // and letterTextID.
-        int girlIndex = GlobalVariables.GetIntegerValue(17);
-        string letterTransalte = LetterManager.instance.letterText[girlIndex];
-        letterText.text = TranslationManager.instance.TranslateToAll(letterTransalte, LetterManager.instance.letterTextID[girlIndex]);
+        int letterIndex = GlobalVariables.GetIntegerValue(17);
+        string letterToTranslate = LetterManager.instance.letterText[letterIndex];
+        letterText.text = TranslationManager.instance.TranslateToAll(letterToTranslate, LetterManager.instance.letterTextID[letterIndex]);
 
     }
 

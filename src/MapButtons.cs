@@ -90,10 +90,10 @@ public class MapButtons : MonoBehaviour
                     hasBeenSet = true;
                 }
                 else {
-                    string charAssign = LordManager.instance.lordName[i];
+                    string lordName = LordManager.instance.lordName[i];
                     // ObjectReferences.allCharacters must contain a key for each lord name, or the
                     // lookup throws.
-                    characterSprite.sprite = ObjectReferences.instance.allCharacters[charAssign].GetComponentInChildren<SpriteRenderer>().sprite;
+                    characterSprite.sprite = ObjectReferences.instance.allCharacters[lordName].GetComponentInChildren<SpriteRenderer>().sprite;
                     characterSprite.GetComponent<Image>().preserveAspect = true;
                     characterSprite.GetComponent<Image>().SetNativeSize();
                     characterSprite.GetComponent<RectTransform>().anchoredPosition = new Vector3(-13, 28.5f);

@@ -649,7 +649,7 @@ public class SaveCustomData : MonoBehaviour
 
     void SaveDungeon()
     {
-        StringBuilder aPrisoner = new StringBuilder();
+        StringBuilder prisoner = new StringBuilder();
 
         for (int i = 0; i < DungeonManager.MAX_PRISONERS; i++)
         {
@@ -657,15 +657,15 @@ public class SaveCustomData : MonoBehaviour
             // exactly the same slot layout.
             if (DungeonManager.instance.prisoner[i] == string.Empty)
             {
-                aPrisoner.Append("" + ",");
+                prisoner.Append("" + ",");
             }
             else if (DungeonManager.instance.prisoner[i] != string.Empty)
             {
-                aPrisoner.Append(DungeonManager.instance.prisoner[i] + ",");
+                prisoner.Append(DungeonManager.instance.prisoner[i] + ",");
             }
         }
 
-        GlobalVariables.SetStringValue(44, aPrisoner.ToString());
+        GlobalVariables.SetStringValue(44, prisoner.ToString());
     }
 
 
@@ -673,12 +673,12 @@ public class SaveCustomData : MonoBehaviour
 
     void LoadDungeon()
     {
-        string[] aPrisoner = GlobalVariables.GetStringValue(44).Split(',');
+        string[] prisoner = GlobalVariables.GetStringValue(44).Split(',');
 
         for (int i = 0; i < DungeonManager.MAX_PRISONERS; i++)
         {
             // Prisoner names are copied as raw strings; a comma in a name would shift later slots.
-            DungeonManager.instance.prisoner[i] = aPrisoner[i];
+            DungeonManager.instance.prisoner[i] = prisoner[i];
         }
     }
 

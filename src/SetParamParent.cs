@@ -21,21 +21,21 @@ public class SetParamParent : MonoBehaviour {
         // The argument shadows the field, so this. selects the inspector-assigned asset.
         if(this.actionListAsset == actionListAsset)
         {
-            ActionParameter asd = actionList.GetParameter(paramIDToSetAsParent);
-            if (asd.gameObject != null)
-                if(asd.gameObject.transform.parent != null)
+            ActionParameter parameter = actionList.GetParameter(paramIDToSetAsParent);
+            if (parameter.gameObject != null)
+                if(parameter.gameObject.transform.parent != null)
                 {
                     // Replaces the parameter with its parent and stores the parent's ConstantID,
                     // or 0 when it has none; root objects are left unchanged.
-                    asd.gameObject = asd.gameObject.transform.parent.gameObject;
-                    if(asd.gameObject.GetComponent<ConstantID>())
+                    parameter.gameObject = parameter.gameObject.transform.parent.gameObject;
+                    if(parameter.gameObject.GetComponent<ConstantID>())
                     {
-                        asd.intValue = asd.gameObject.GetComponent<ConstantID>().constantID;
+                        parameter.intValue = parameter.gameObject.GetComponent<ConstantID>().constantID;
                     } else
                     {
-                        asd.intValue = 0;
+                        parameter.intValue = 0;
                     }
-                    Debug.Log("Set parent parameter of " + actionListAsset + " to " + asd.gameObject);
+                    Debug.Log("Set parent parameter of " + actionListAsset + " to " + parameter.gameObject);
                 }
         }
     }

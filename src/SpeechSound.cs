@@ -58,7 +58,7 @@ public class SpeechSound
 
 
 
-    public SpeechSound(CharAudioConfig config, int flavourConfig, string message, string speakerName = "")
+    public SpeechSound(CharAudioConfig config, int flavourID, string message, string speakerName = "")
     {
         if (AudioUtil.IsSilent(message))
         {
@@ -67,7 +67,7 @@ public class SpeechSound
 
         speech = new Sound(config.speechConfig.GetPath(speakerName + "ALT"));
 
-        speech.SetParameter(FlavourParameter, flavourConfig);
+        speech.SetParameter(FlavourParameter, flavourID);
         SoundSystem.Log("Message length is " + message.Length + " mapped to " + message.Length / MaxLength);
         speech.SetParameter(LengthParameter, message.Length / MaxLength);
 
@@ -104,12 +104,12 @@ public class SpeechSound
         speech.PlayOneShot();
     }
 
-    public SpeechSound(SpeechAudioConfig config, int flavourConfig, string message, string speakerName = "")
+    public SpeechSound(SpeechAudioConfig config, int flavourID, string message, string speakerName = "")
     {
         speech = new Sound(config.GetPath(speakerName + "ALT"));
 
 
-        speech.SetParameter(FlavourParameter, flavourConfig);
+        speech.SetParameter(FlavourParameter, flavourID);
         SoundSystem.Log("Message length is " + message.Length + " mapped to " + message.Length / MaxLength);
         speech.SetParameter(LengthParameter, message.Length / MaxLength);
 

@@ -131,9 +131,9 @@ public class WeeklyIncomePanel : MonoBehaviour
 		{
 			int timeLeft = 50 - currentDialogueStep;
 
-			string firstWeek = TranslationManager.instance.TranslateToAll(TranslationManager.instance.siegeTime,TranslationManager.instance.siegeTimeID);
+			string siegeWeek = TranslationManager.instance.TranslateToAll(TranslationManager.instance.siegeTime,TranslationManager.instance.siegeTimeID);
 			string weeks = TranslationManager.instance.TranslateToAll(TranslationManager.instance.W,TranslationManager.instance.WID);
-			remainingTime.text = firstWeek + " " + timeLeft + weeks;
+			remainingTime.text = siegeWeek + " " + timeLeft + weeks;
 		}
 		else
 		{

@@ -97,10 +97,10 @@ namespace AC
 					// the increment.
 					if(dialogueNumber != 0)
 					{
-						for(int hjh = 0; hjh < QuestManager.MAX_QUESTS; hjh++)
+						for(int j = 0; j < QuestManager.MAX_QUESTS; j++)
 						{
-					     if(character.name == QuestManager.instance.questTitle[hjh])
-						   QuestManager.instance.dialogueTrack[hjh] = dialogueNumber;
+					     if(character.name == QuestManager.instance.questTitle[j])
+						   QuestManager.instance.dialogueTrack[j] = dialogueNumber;
 					    }
 					}
 					break;

@@ -50,8 +50,8 @@ namespace AC
 				
 					Quaternion rotation = new Quaternion();
 					Vector3 position = new Vector3(-0.72f, 0.46f, 0);
-					var instantiateOnThis = GameObject.Instantiate(pigeon, position, rotation); // instantiate a pigeon back on the spot in its idle pose.
-					instantiateOnThis.GetComponentInChildren<Animator>().Play("Pigeon_Idle");	
+					var pigeonInstance = GameObject.Instantiate(pigeon, position, rotation); // instantiate a pigeon back on the spot in its idle pose.
+					pigeonInstance.GetComponentInChildren<Animator>().Play("Pigeon_Idle");	
 					
 				}
 			}
