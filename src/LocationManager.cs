@@ -431,17 +431,17 @@ public class LocationManager : MonoBehaviour, ITranslatable
                     {
                         if (isExplored[i])
                         {
-                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.GetComponent<MapButtons>().exploredBG;
+                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.exploredBG;
                         }
                         else
                         {
-                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.GetComponent<MapButtons>().unExploredBG;
+                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.unExploredBG;
                         }
 
                         //set start location as explored
                         if (mapButtons.allLocations[j].name == "Grevno")
                         {
-                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.GetComponent<MapButtons>().exploredBG;
+                            mapButtons.allLocations[j].GetComponent<UnityEngine.UI.Image>().sprite = mapButtons.exploredBG;
                         }
 
                         // Stops at the first name match. Duplicate location names after the first

@@ -382,12 +382,12 @@ public class MapButtons : MonoBehaviour
 
     public void OpenExplorePanel()
     {
-        (openExplore as ActionListAsset).RunFromIndex(0);
+        openExplore.RunFromIndex(0);
     }
 
     public void OpenInvitePanel()
     {
-        (openInvite as ActionListAsset).RunFromIndex(0);
+        openInvite.RunFromIndex(0);
     }
 
     public void TurnOffMapTutorial()

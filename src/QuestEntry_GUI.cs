@@ -21,9 +21,8 @@ public class QuestEntry_GUI : MonoBehaviour
 		selectedEntry.GetComponentInChildren<Text> ().color = QuestLogManager.instance.oldQuestColor;
 		// Matched against the quest titles, so originalText must equal a questTitle exactly. With
 		// no match, nothing but the colour changes.
-		string questTitleText = originalText;
 		for (int i = 0; i < QuestManager.instance.questCount; i++) {
-			if (questTitleText == QuestManager.instance.questTitle [i]) {
+			if (originalText == QuestManager.instance.questTitle [i]) {
 				GameObject questDescriptionGO = GameObject.Find ("QuestDescription");
 				QuestManager.instance.isRead [i] = true;
 				// The default text is set first and stays for language 0 or any value above 9.

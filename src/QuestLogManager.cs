@@ -40,7 +40,7 @@ public class QuestLogManager : MonoBehaviour {
 			{		
 				if(QuestManager.instance.isCompleted[i])
 				{
-					GameObject newQuest = (GameObject)Instantiate(questPrefab, QuestLogSections.completeQuestParent);
+					GameObject newQuest = Instantiate(questPrefab, QuestLogSections.completeQuestParent);
 					newQuest.GetComponentInChildren<Text>().text = TranslationManager.instance.TranslateToAll(QuestManager.instance.questTitle[i], QuestManager.instance.questTitleID[i]);
 					newQuest.GetComponentInChildren<QuestEntry_GUI>().originalText = QuestManager.instance.questTitle[i];
 
@@ -65,7 +65,7 @@ public class QuestLogManager : MonoBehaviour {
 				}
 				else if(QuestManager.instance.questType[i] == QuestManager.QuestType.MainQuest)
 				{		
-					GameObject newQuest = (GameObject)Instantiate(questPrefab, QuestLogSections.mainQuestParent);	
+					GameObject newQuest = Instantiate(questPrefab, QuestLogSections.mainQuestParent);	
 					newQuest.GetComponentInChildren<Text>().text = TranslationManager.instance.TranslateToAll(QuestManager.instance.questTitle[i], QuestManager.instance.questTitleID[i]);
 					newQuest.GetComponentInChildren<QuestEntry_GUI>().originalText = QuestManager.instance.questTitle[i];
 
@@ -89,7 +89,7 @@ public class QuestLogManager : MonoBehaviour {
 				}
 				else if(QuestManager.instance.questType[i] == QuestManager.QuestType.SideQuest)
 				{
-					GameObject newQuest = (GameObject)Instantiate(questPrefab, QuestLogSections.sideQuestParent);
+					GameObject newQuest = Instantiate(questPrefab, QuestLogSections.sideQuestParent);
 					newQuest.GetComponentInChildren<Text>().text = TranslationManager.instance.TranslateToAll(QuestManager.instance.questTitle[i], QuestManager.instance.questTitleID[i]);
 					newQuest.GetComponentInChildren<QuestEntry_GUI>().originalText = QuestManager.instance.questTitle[i];
 
@@ -114,7 +114,7 @@ public class QuestLogManager : MonoBehaviour {
 				}
 				else if(QuestManager.instance.questType[i] == QuestManager.QuestType.FamilyQuest)
 				{
-					GameObject newQuest = (GameObject)Instantiate(questPrefab, QuestLogSections.familyQuestParent);
+					GameObject newQuest = Instantiate(questPrefab, QuestLogSections.familyQuestParent);
 					newQuest.GetComponentInChildren<Text>().text = TranslationManager.instance.TranslateToAll(QuestManager.instance.questTitle[i], QuestManager.instance.questTitleID[i]);
 					newQuest.GetComponentInChildren<QuestEntry_GUI>().originalText = QuestManager.instance.questTitle[i];
 

@@ -33,7 +33,7 @@ public class VoiceSlider : AudioSlider
         // Samples play at most once every 0.4 seconds so dragging does not stack speech.
         if (Time.time - timeOfLastSound > .4f)
         {
-            SpeechSound test = new SpeechSound(testVoices[Random.Range(0, testVoices.Length)], 0, "Message of this length");
+            new SpeechSound(testVoices[Random.Range(0, testVoices.Length)], 0, "Message of this length");
             timeOfLastSound = Time.time;
         }
 

@@ -692,7 +692,7 @@ public class WeeklyIncomePanel : MonoBehaviour
 	public void AddTransferInstance(string title, int goldValue = 0, int suppliesValue = 0, int armyValue = 0, int contentValue = 0, bool addToManager = false, bool isTemporary = false, bool dontTranslate = false)
 	{
 		//create new transfer
-		GameObject newTransfer = Instantiate(transferPrefab, transferParentPanel.transform) as GameObject;
+		GameObject newTransfer = Instantiate(transferPrefab, transferParentPanel.transform);
 		// New rows are placed at the top of the list, so the most recently added transfer appears
 		// first.
 		newTransfer.transform.SetAsFirstSibling ();
@@ -979,7 +979,7 @@ public class WeeklyIncomePanel : MonoBehaviour
 			// Pigeon agents never get a wage row.
 			if(AgentManager.instance.isHired [i] == true && AgentManager.instance.type[i] != AgentManager.AgentType.Pigeon)
 			{
-				GameObject newAgentPayment = Instantiate(agentPaymentPrefab,agentPaymentParent) as GameObject;
+				GameObject newAgentPayment = Instantiate(agentPaymentPrefab,agentPaymentParent);
 
 				//set name of agent
 				string agentType;
@@ -1065,8 +1065,8 @@ public class WeeklyIncomePanel : MonoBehaviour
 		
 		// Upkeep is 3% of the army and the disband penalty is 2.5%, both rounded down. For
 		// example, an army of 250 gives a cost of 7 supplies and a penalty of 6 men.
-		armyCost = Mathf.FloorToInt(((float)currentArmy)*0.03f);
-		armyPenalty = Mathf.FloorToInt(((float)currentArmy) *0.025f);
+		armyCost = Mathf.FloorToInt(currentArmy*0.03f);
+		armyPenalty = Mathf.FloorToInt(currentArmy *0.025f);
 		
 
 		if(armyToggle.isOn)
@@ -1111,15 +1111,12 @@ public class WeeklyIncomePanel : MonoBehaviour
 	//show the supplies saved so far against the saving goal
 	public void UpdateResourceSaving()
 	{
-		//check current supplies
-		int currentSupplyCount = AC.GlobalVariables.GetIntegerValue(2);
-		
 		//saved so far
 		float currentReserve = AC.GlobalVariables.GetIntegerValue(294);
 
 		supplyCostLabel.text = currentReserve.ToString();
 		// With the default goal of 300, a reserve of 150 fills half the bar.
-		supplyBarCurrent.fillAmount = currentReserve / (float)suppliesGoal;
+		supplyBarCurrent.fillAmount = currentReserve / suppliesGoal;
 
 		supplyBarMax.fillAmount = 0f;
 	}

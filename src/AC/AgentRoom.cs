@@ -39,7 +39,7 @@ namespace AC
 				{
 					GameObject agent;
 					Vector3 pos = new Vector3(marker.transform.position.x, marker.transform.position.y, marker.transform.position.z);
-					agent = GameObject.Instantiate(petitioner, pos, new Quaternion()) as GameObject;
+					agent = GameObject.Instantiate(petitioner, pos, new Quaternion());
 				}
 			}
 			
