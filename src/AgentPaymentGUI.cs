@@ -66,18 +66,18 @@ public class AgentPaymentGUI : MonoBehaviour
                 {
                     case AgentManager.AgentType.General:
                         // Each agent type has its own pair of notification variants, one for
-                        // paying and one for cancelling, followed by the shared type 1 variant.
-                        SoundSystem.PlayNotification(7,false,true);
+                        // paying and one for cancelling, followed by the gold variant.
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.GeneralHire,false,true);
                         break;
                     case AgentManager.AgentType.Hunter:
-                        SoundSystem.PlayNotification(15, false, true);
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.HunterHire, false, true);
                         break;
                     case AgentManager.AgentType.Witch:
-                        SoundSystem.PlayNotification(11, false, true);
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.WitchHire, false, true);
                         break;
                 }
 
-                SoundSystem.PlayNotification(1, false, true);
+                SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.Gold, false, true);
 
                 for (int x = 0; x < AgentManager.MAX_AGENTS; x++)
                 {
@@ -102,17 +102,17 @@ public class AgentPaymentGUI : MonoBehaviour
                 switch (typeRef)
                 {
                     case AgentManager.AgentType.General:
-                        SoundSystem.PlayNotification(8,false,true);
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.GeneralFire,false,true);
                         break;
                     case AgentManager.AgentType.Hunter:
-                        SoundSystem.PlayNotification(16, false, true);
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.HunterFire, false, true);
                         break;
                     case AgentManager.AgentType.Witch:
-                        SoundSystem.PlayNotification(12, false, true);
+                        SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.WitchFire, false, true);
                         break;
                 }
 
-                SoundSystem.PlayNotification(1, true, true);
+                SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.Gold, true, true);
 
                 for (int x = 0; x < AgentManager.MAX_AGENTS; x++)
                 {

@@ -26,7 +26,7 @@ public class ResourceSaveButtons : MonoBehaviour
 			GlobalVariables.SetIntegerValue (294, currentSavedSupplies);
 			GlobalVariables.SetIntegerValue (2, currentSupplies - panelRef.supplySaveCost);
 			panelRef.UpdateLabelTotal ();
-			SoundSystem.PlayNotification (2, false, true);
+			SoundSystem.PlayNotification ((int)NotificationPanel.NotificationType.Supplies, false, true);
 		}
         panelRef.UpdateResourceSaving();
 	}
@@ -41,7 +41,7 @@ public class ResourceSaveButtons : MonoBehaviour
 		if (currentSavedSupplies > panelRef.openingSavedSupplies) {
 			GlobalVariables.SetIntegerValue (294, currentSavedSupplies - panelRef.supplySaveCost);
 			GlobalVariables.SetIntegerValue (2, currentSupplies + panelRef.supplySaveCost);
-			SoundSystem.PlayNotification (2, true, true);
+			SoundSystem.PlayNotification ((int)NotificationPanel.NotificationType.Supplies, true, true);
 		}
 
 		panelRef.UpdateLabelTotal ();

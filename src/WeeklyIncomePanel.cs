@@ -1074,7 +1074,7 @@ public class WeeklyIncomePanel : MonoBehaviour
 			//add cost for keeping army
 			AddTransferInstance(WeeklyIncomeManager.instance.transferName[23],0,-armyCost, 0,0,false,true);
 			RemoveTransferInstance(WeeklyIncomeManager.instance.transferName[24]);
-			SoundSystem.PlayNotification(2, false, true);
+			SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.Supplies, false, true);
 		}
 		else if(armyToggle.isOn == false)
 		{
@@ -1085,7 +1085,7 @@ public class WeeklyIncomePanel : MonoBehaviour
 			// currentArmy is reduced only locally, so the current bar shows the army after the
 			// penalty.
 			currentArmy = currentArmy - armyPenalty;
-			SoundSystem.PlayNotification(2, true, true);
+			SoundSystem.PlayNotification((int)NotificationPanel.NotificationType.Supplies, true, true);
 		}
 
 
